@@ -1541,10 +1541,10 @@ namespace CyriNex
                 // kinds, both read with the same offset.
                 SendDeviceDataJSon data1 = new SendDeviceDataJSon();
                 data1.deviceIp = deviceData.deviceIp;
-                data1.type = DATA_TABLE_TYPE_E.CHARGE_RULE;
+                data1.type = DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_TEMP_CAR_CHARGE_RULE;
                 SendDeviceDataJSon data2 = new SendDeviceDataJSon();
                 data2.deviceIp = deviceData.deviceIp;
-                data2.type = DATA_TABLE_TYPE_E.CHARGE_RULE_KIND;
+                data2.type = DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_GEN_CHARGE_RULE;
                 if (StaticHelper.m_Devices != null)
                 {
                     int Count = StaticHelper.m_Devices.Count;
@@ -2118,25 +2118,25 @@ namespace CyriNex
                     switch (data.language)
                     {
                         case "en_US":
-                            StaticHelper.m_Nation = E_Nation.AMERICA;
+                            StaticHelper.m_Nation = E_Nation.en_English;
                             break;
                         case "es":
-                            StaticHelper.m_Nation = E_Nation.ESPANA;
+                            StaticHelper.m_Nation = E_Nation.en_Spanish;
                             break;
                         case "in_ID":
-                            StaticHelper.m_Nation = E_Nation.ID;
+                            StaticHelper.m_Nation = E_Nation.en_Indonesian;
                             break;
                         case "th":
-                            StaticHelper.m_Nation = E_Nation.TH;
+                            StaticHelper.m_Nation = E_Nation.en_Thai;
                             break;
                         case "vi":
-                            StaticHelper.m_Nation = E_Nation.VI;
+                            StaticHelper.m_Nation = E_Nation.en_Vietnamese;
                             break;
                         case "zh_CN":
-                            StaticHelper.m_Nation = E_Nation.CHINA;
+                            StaticHelper.m_Nation = E_Nation.en_Chinese;
                             break;
                         case "zh_TW":
-                            StaticHelper.m_Nation = E_Nation.TW;
+                            StaticHelper.m_Nation = E_Nation.en_TraditionalChinese;
                             break;
                     }
                     StaticHelper.m_Watchhouse.m_OneChanWaitTime = data.oneChanWaitTime;
@@ -2534,7 +2534,7 @@ namespace CyriNex
                             switch (data.type)
                             {
                                 //设置临时车收费规则
-                                case DeviceSDK.DATA_TABLE_TYPE_E.CHARGE_RULE:
+                                case DeviceSDK.DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_TEMP_CAR_CHARGE_RULE:
 
                                     // data.obj must already be a TempCarChargeRule. Otherwise the
                                     // cast throws, the catch logs it, and no reply is sent.
@@ -2550,7 +2550,7 @@ namespace CyriNex
                                     return;
 
                                 //设置临时车收费种类
-                                case DeviceSDK.DATA_TABLE_TYPE_E.CHARGE_RULE_KIND:
+                                case DeviceSDK.DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_GEN_CHARGE_RULE:
 
                                     // data.obj must already be a GenChargeRule array; it is stored
                                     // and flagged like the rule above.
@@ -2659,7 +2659,7 @@ namespace CyriNex
                             switch (data.type)
                             {
 
-                                case DeviceSDK.DATA_TABLE_TYPE_E.RECORD_IN_OUT_LOG://入出场记录
+                                case DeviceSDK.DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_RECORD_INOUT_HISTORY://入出场记录
 
                                     // This thread waits 2 seconds before storing the offset and
                                     // reading the log.
@@ -2722,7 +2722,7 @@ namespace CyriNex
                                     }
                                     return;
 
-                                case DeviceSDK.DATA_TABLE_TYPE_E.RECORD_CHARGE_LOG://收费记录
+                                case DeviceSDK.DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_CHARGE_HISTORY://收费记录
                                     // This thread waits 1 second before storing the offset and
                                     // reading the log.
                                     Thread.Sleep(1000);

@@ -311,7 +311,7 @@ namespace CyriNex
                     }
                     switch (dev.e_InOrOut)
                     {
-                        case E_InOrOut.In:
+                        case E_InOrOut.进场:
                             InOutCarMessageVO newInCar = new InOutCarMessageVO();
                             newInCar.carNum = plateInfo.plate;
                             newInCar.devIP = dev.m_Device.szIP;
@@ -347,7 +347,7 @@ namespace CyriNex
                             StaticHelper.m_FrmMain.ucMainView.InPartMessageInfo(tPart);
 
                             break;
-                        case E_InOrOut.Out:
+                        case E_InOrOut.出场:
                             InOutCarMessageVO newOutCar = new InOutCarMessageVO();
                             newOutCar.carNum = plateInfo.plate;
                             newOutCar.devIP = dev.m_Device.szIP;

@@ -556,19 +556,19 @@ namespace CyriNex
                 StaticHelper.m_Nation = (E_Nation)LanguageSetting.Get_Language();
                 switch (StaticHelper.m_Nation)
                 {
-                    case E_Nation.CN:
+                    case E_Nation.en_Chinese:
                         this.cmbLanguage.SelectedIndex = 0;
                         break;
-                    case E_Nation.EN:
+                    case E_Nation.en_English:
                         this.cmbLanguage.SelectedIndex = 1;
                         break;
-                    case E_Nation.TK:
+                    case E_Nation.en_Turkish:
                         this.cmbLanguage.SelectedIndex = 2;
                         break;
-                    case E_Nation.TH:
+                    case E_Nation.en_Thai:
                         this.cmbLanguage.SelectedIndex = 3;
                         break;
-                    case E_Nation.ES:
+                    case E_Nation.en_Mexican:
                         this.cmbLanguage.SelectedIndex = 4;
                         break;
                     default:
@@ -649,11 +649,11 @@ namespace CyriNex
                                 loginDeviceVO.m_ControlHandle = i++;
                                 if (parkingChannel.status == 1 || parkingChannel.status == 3)
                                 {
-                                    loginDeviceVO.e_InOrOut = E_InOrOut.IN;
+                                    loginDeviceVO.e_InOrOut = E_InOrOut.进场;
                                 }
                                 else if (parkingChannel.status == 2 || parkingChannel.status == 4)
                                 {
-                                    loginDeviceVO.e_InOrOut = E_InOrOut.OUT;
+                                    loginDeviceVO.e_InOrOut = E_InOrOut.出场;
                                 }
 
                                 DEVINFO dev_Info = new DEVINFO();
@@ -893,19 +893,19 @@ namespace CyriNex
                 switch (this.cmbLanguage.SelectedIndex)
                 {
                     case 0:
-                        StaticHelper.m_Nation = E_Nation.CN;
+                        StaticHelper.m_Nation = E_Nation.en_Chinese;
                         break;
                     case 1:
-                        StaticHelper.m_Nation = E_Nation.EN;
+                        StaticHelper.m_Nation = E_Nation.en_English;
                         break;
                     case 2:
-                        StaticHelper.m_Nation = E_Nation.TK;
+                        StaticHelper.m_Nation = E_Nation.en_Turkish;
                         break;
                     case 3:
-                        StaticHelper.m_Nation = E_Nation.TH;
+                        StaticHelper.m_Nation = E_Nation.en_Thai;
                         break;
                     case 4:
-                        StaticHelper.m_Nation = E_Nation.ES;
+                        StaticHelper.m_Nation = E_Nation.en_Mexican;
                         break;
                     default:
                         break;

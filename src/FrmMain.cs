@@ -257,19 +257,19 @@ namespace CyriNex
                 // -1, and no change event fires.
                 switch (StaticHelper.m_Nation)
                 {
-                    case E_Nation.SimplifiedChinese:
+                    case E_Nation.en_Chinese:
                         this.cmbLanguage.SelectedIndex = 0;
                         break;
-                    case E_Nation.United_States:
+                    case E_Nation.en_English:
                         this.cmbLanguage.SelectedIndex = 1;
                         break;
-                    case E_Nation.Turkey:
+                    case E_Nation.en_Turkish:
                         this.cmbLanguage.SelectedIndex = 2;
                         break;
-                    case E_Nation.Thailand:
+                    case E_Nation.en_Thai:
                         this.cmbLanguage.SelectedIndex = 3;
                         break;
-                    case E_Nation.mexico:
+                    case E_Nation.en_Mexican:
                         this.cmbLanguage.SelectedIndex = 4;
                         break;
                 }
@@ -366,10 +366,10 @@ namespace CyriNex
                         {
                             switch (devicelogin.e_InOrOut)
                             {
-                                case E_InOrOut.e_In:
+                                case E_InOrOut.进场:
                                     DeviceOperation.DefaultViewHeadMessage(devicelogin, StaticHelper.m_Watchhouse.m_DisplayContentIn, StaticHelper.m_Watchhouse.m_FirstLineColor, E_UpOrDown.e_up);
                                     break;
-                                case E_InOrOut.e_Out:
+                                case E_InOrOut.出场:
                                     DeviceOperation.DefaultViewHeadMessage(devicelogin, StaticHelper.m_Watchhouse.m_DisplayContentOut, StaticHelper.m_Watchhouse.m_FirstLineColor, E_UpOrDown.e_up);
                                     break;
                             }
@@ -964,19 +964,19 @@ namespace CyriNex
                     case 0:
                         // m_Nation is assigned before AllGlobalization runs, so the texts are
                         // refreshed after the new nation is in place. It is persisted last.
-                        StaticHelper.m_Nation = E_Nation.SimplifiedChinese;
+                        StaticHelper.m_Nation = E_Nation.en_Chinese;
                         break;
                     case 1:
-                        StaticHelper.m_Nation = E_Nation.United_States;
+                        StaticHelper.m_Nation = E_Nation.en_English;
                         break;
                     case 2:
-                        StaticHelper.m_Nation = E_Nation.Turkey;
+                        StaticHelper.m_Nation = E_Nation.en_Turkish;
                         break;
                     case (3):
-                        StaticHelper.m_Nation = E_Nation.Thailand;
+                        StaticHelper.m_Nation = E_Nation.en_Thai;
                         break;
                     case (4):
-                        StaticHelper.m_Nation = E_Nation.mexico;
+                        StaticHelper.m_Nation = E_Nation.en_Mexican;
                         break;
                 }
                 AllGlobalization();

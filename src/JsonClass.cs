@@ -911,7 +911,7 @@ namespace CyriNex
             }
         }
 
-        private E_EventType m_eventType = E_EventType.E_EventType_Normal;
+        private E_EventType m_eventType = E_EventType.e_GeneralNote;
         public E_EventType eventType
         {
             get { return m_eventType; }
@@ -1734,7 +1734,7 @@ namespace CyriNex
         public string pavilioIP = "";
         public string msgInfo = "";
         public string license = "";
-        public E_EventType eventType = E_EventType.E_EventType_Normal;
+        public E_EventType eventType = E_EventType.e_GeneralNote;
         public string carUser = "";
         public string carTypeId = "";
         public string carTypeName = "";
@@ -1756,7 +1756,7 @@ namespace CyriNex
         public string pavilioIP = "";
         public string msgInfo = "";
         public string license = "";
-        public E_EventType eventType = E_EventType.E_EventType_Normal;
+        public E_EventType eventType = E_EventType.e_GeneralNote;
         public string carUser = "";
         public string carTypeId = "";
         public string carTypeName = "";

@@ -152,9 +152,9 @@ namespace CyriNex
                 }
                 else
                 {
-                    IniFileHelper.IniWriteValue(StaticHelper.SoftPath + IniFile, loginUser.m_Session, "Name", loginUser.m_Name);
-                    IniFileHelper.IniWriteValue(StaticHelper.SoftPath + IniFile, loginUser.m_Session, "Password", isWritePass ? ProtectPassword(loginUser.m_Password) : "");
-                    IniFileHelper.IniWriteValue(StaticHelper.SoftPath + IniFile, loginUser.m_Session, "LoginTime", loginUser.m_WorkMessage.m_LoginTime.ToString("yyyy-MM-dd HH:mm:ss"));
+                    IniFileHelper.IniWriteValue(StaticHelper.SoftPath + IniFile, tmpUser.m_Session, "Name", loginUser.m_Name);
+                    IniFileHelper.IniWriteValue(StaticHelper.SoftPath + IniFile, tmpUser.m_Session, "Password", isWritePass ? ProtectPassword(loginUser.m_Password) : "");
+                    IniFileHelper.IniWriteValue(StaticHelper.SoftPath + IniFile, tmpUser.m_Session, "LoginTime", loginUser.m_WorkMessage.m_LoginTime.ToString("yyyy-MM-dd HH:mm:ss"));
                 }
             }
             catch (Exception ex)

@@ -14,7 +14,7 @@ using System.Windows.Forms;
 
 namespace CyriNex
 {
-  public class StaticHelper
+  public partial class StaticHelper
   {
     public const int m_SearchWaiting = 3;
     public static string SoftPath = AppDomain.CurrentDomain.BaseDirectory;

@@ -100,7 +100,7 @@ namespace CyriNex
         }
         public void UCMax_Close()
         {
-            StaticHelper.m_FrmMain.ForbiddenMainWinCloseOtherWin(E_WinType.UCMaxView);
+            StaticHelper.m_FrmMain.ForbiddenMainWinCloseOtherWin(E_WinType.e_Max);
             DeviceOperation.LogoutDeviceMax(playHandel);
         }
 

@@ -311,7 +311,7 @@ namespace CyriNex
                     txtOldPassword.Text = "";
                     txtNewPassword.Text = "";
                     txtSurePassword.Text = "";
-                    StaticHelper.m_FrmMain.ForbiddenMainWinCloseOtherWin(E_WinType.Per_password);
+                    StaticHelper.m_FrmMain.ForbiddenMainWinCloseOtherWin(E_WinType.e_EditPassword);
                     StaticHelper.m_FrmMain.OpenMessageInfo(StaticHelper.GetText("lblEditPasswordSuccess"), false);//密码修改成功弹出
                 }
                 else
