@@ -288,7 +288,7 @@ namespace CyriNex
         public static void GetWatchhouse_JSon(WatchhouseUploadJSon watchhouseUpload,string userParam)
         {
             BaseSendJSon base_send = new BaseSendJSon();
-            base_send.funcId = " synchPavilioInfo";
+            base_send.funcId = "synchPavilioInfo";
             base_send.channelId = LocalMessageHelper.GetClientLocalIPv4Address();
             base_send.msgId = userParam + "_" + StaticHelper.getCurTime().ToString("yyyyMMddHHmmssfff");
             base_send.ver = RegeditSetting.Get_RegeditVer();
@@ -1681,7 +1681,7 @@ namespace CyriNex
                 }
                 else
                 {
-                    fun.fun = System.Text.Encoding.Default.GetString(login.FunList);
+                    fun.fun = System.Text.Encoding.Default.GetString(mm);
                     deviceFunList_JSon(-1, fun,msgId);
                 }
             }
@@ -2425,7 +2425,7 @@ namespace CyriNex
                             LoginDeviceVO loginDevice = StaticHelper.m_Devices[i];
 
                             DeviceOperation.ResetFactoryWithOffline(loginDevice, data.type);
-                            ResetFactoryWithOffline_JSon(-1, data, userParam);
+                            ResetFactoryWithOffline_JSon(0, data, userParam);
                             return;
                         }
                     }
@@ -2697,7 +2697,7 @@ namespace CyriNex
                                             builder.Append("," + inOut.IsUploadFlag.ToString());
                                             builder.Append("," + inOut.IsLeave.ToString());
                                             builder.Append("," + inOut.InID.ToString());
-                                            if (inOut.InAddr.ToString().Equals("") || inOut.InAddr == null)
+                                            if (inOut.InAddr == null || inOut.InAddr.ToString().Equals(""))
                                             {
                                                 builder.Append(",0," + loginDevice.m_Device.szIP);
                                             }
@@ -2753,7 +2753,7 @@ namespace CyriNex
                                             builder.Append("," + charge.CarTypeID.ToString());
                                             builder.Append("," + tmpTime.ToString("yyyy-MM-dd HH:mm:ss"));
                                             builder.Append("," + charge.InSrcID.ToString());
-                                            if (charge.InAddr.ToString().Equals("") || charge.InAddr == null)
+                                            if (charge.InAddr == null || charge.InAddr.ToString().Equals(""))
                                             {
                                                 builder.Append(",0," + loginDevice.m_Device.szIP);
                                             }

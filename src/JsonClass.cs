@@ -1557,10 +1557,7 @@ namespace CyriNex
     [Serializable]
     public class DiscountInfoJSon
     {
-        /// <summary>
-        /// This list is null unless it is set. It is not initialised like the string fields.
-        /// </summary>
-        public List<DiscountMessageJSon> discount;
+        public List<DiscountMessageJSon> discount = new List<DiscountMessageJSon>();
         public string shopName = "";//小票名称
         public string shopId = "";
     }
