@@ -167,6 +167,14 @@ namespace CyriNex
         /// <param name="operationNote"></param>
         public static void OperNoteUpLoad_JSon(OperationNoteVO operationNote,string userParam)
         { 
+            BaseSendJSon base_send = new BaseSendJSon();
+            base_send.funcId = "operNoteUpLoad";
+            base_send.channelId = LocalMessageHelper.GetClientLocalIPv4Address();
+            base_send.msgId = userParam + "_" + StaticHelper.getCurTime().ToString("yyyyMMddHHmmssfff");
+            base_send.ver = RegeditSetting.Get_RegeditVer();
+            base_send.key = RegeditSetting.Get_RegeditKey();
+            base_send.data = operationNote;
+            WebSocketSend.SendMessage(base_send);
         }
 
         /// <summary>
@@ -175,6 +183,14 @@ namespace CyriNex
         /// <param name="exceptionNote"></param>
         public static void ExceNoteUpLoad_JSon(ExceptionNoteVO exceptionNote,string userParam)
         { 
+            BaseSendJSon base_send = new BaseSendJSon();
+            base_send.funcId = "exceNoteUpLoad";
+            base_send.channelId = LocalMessageHelper.GetClientLocalIPv4Address();
+            base_send.msgId = userParam + "_" + StaticHelper.getCurTime().ToString("yyyyMMddHHmmssfff");
+            base_send.ver = RegeditSetting.Get_RegeditVer();
+            base_send.key = RegeditSetting.Get_RegeditKey();
+            base_send.data = exceptionNote;
+            WebSocketSend.SendMessage(base_send);
         }
 
         /// <summary>

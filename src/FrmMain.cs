@@ -2,18 +2,12 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Model;
-using CyriNex.Controls;
-using CyriNex.Settings;
 using System.Runtime.InteropServices;
 using Dongzr.MidiLite;
 using System.Diagnostics;
 using System.Threading;
 using FilesHelper;
 using System.Reflection;
-using ZKBasicOperationHelper;
-using NetHelper;
-using MyNetHelper;
-using OperationHelper;
 using CyriNex.VideoWorkThrough;
 
 namespace CyriNex

@@ -460,10 +460,12 @@ namespace CyriNex
                                         PeriodRule pp = new PeriodRule();
                                         pp = (PeriodRule)ToolfunOperation.BytesToStuct(rule.rule, pp.GetType());
 
-                                        sb.Append("," + pp.Min.ToString()+",");
-                                        sb.Append("," + pp.PayPerViewFlag.ToString() + ",");
-                                        sb.Append("," + pp.UnitTimeMin.ToString() + ",");
-                                        sb.Append("," + pp.UnitTimeCharge.ToString() + ",");
+                                        // One comma before each field, in the order the
+                                        // parser in DeviceSetDataJSon.obj reads them.
+                                        sb.Append("," + pp.Min.ToString());
+                                        sb.Append("," + pp.PayPerViewFlag.ToString());
+                                        sb.Append("," + pp.UnitTimeMin.ToString());
+                                        sb.Append("," + pp.UnitTimeCharge.ToString());
                                         sb.Append("," + pp.MaxCharge.ToString());
                                     }
                                     break;
@@ -805,6 +807,9 @@ namespace CyriNex
     /// </summary>
     public  class PartOutNoteJSon
     {
+        private string m_carNumber = "";
+
+        private string m_carTypeName = "";
 
         /// <summary>
         /// 车牌号
@@ -1861,5 +1866,408 @@ namespace CyriNex
         public bool isDialog = false;
         public string parkingTime = "";
         public string parkChannelId = "";
+    }
+
+    /// <summary>
+    /// 班次记录查询（整表）：当前班次，可带车牌、车型和时间范围
+    /// </summary>
+    [Serializable]
+    public class DutyJSon
+    {
+        /// <summary>
+        /// 班次ID
+        /// </summary>
+        public string dutyId = "";
+        /// <summary>
+        /// 工作记录编码
+        /// </summary>
+        public string workRecordId = "";
+        /// <summary>
+        /// 车牌号码，空为全部
+        /// </summary>
+        public string carNumber = "";
+        /// <summary>
+        /// 车辆类型ID，空为全部
+        /// </summary>
+        public string carTypeId = "";
+        /// <summary>
+        /// 开始时间，0 为不限
+        /// </summary>
+        public Int64 startTime = 0;
+        /// <summary>
+        /// 结束时间，0 为不限
+        /// </summary>
+        public Int64 endTime = 0;
+    }
+
+    /// <summary>
+    /// 班次记录查询（平台分页）：DutyJSon 的条件加页码和每页条数，page 从0开始
+    /// </summary>
+    [Serializable]
+    public class DutyPagingJSon
+    {
+        public string dutyId = "";
+        public string workRecordId = "";
+        public string carNumber = "";
+        public string carTypeId = "";
+        public Int64 startTime = 0;
+        public Int64 endTime = 0;
+        /// <summary>
+        /// 页码，从0开始
+        /// </summary>
+        public int page = 0;
+        /// <summary>
+        /// 每页条数
+        /// </summary>
+        public int size = 0;
+    }
+
+    /// <summary>
+    /// 修改密码
+    /// </summary>
+    [Serializable]
+    public class EditPasswordJSon
+    {
+        /// <summary>
+        /// 班次ID
+        /// </summary>
+        public string dutyId = "";
+        /// <summary>
+        /// 新密码（字段名按平台接口拼写）
+        /// </summary>
+        public string passWrod = "";
+    }
+
+    /// <summary>
+    /// 获取岗亭信息
+    /// </summary>
+    [Serializable]
+    public class WatchhouseUploadJSon
+    {
+        public string mac = "";
+        public string code = "";
+    }
+
+    /// <summary>
+    /// 岗亭登录、注销、换班验证
+    /// </summary>
+    [Serializable]
+    public class WatchhouseLoginInfoJSon
+    {
+        public string userName = "";
+        public string passWord = "";
+        public string code = "";
+        public string mac = "";
+        public string parkingAreaId = "";
+    }
+
+    /// <summary>
+    /// 岗亭登录返回：当前班次信息
+    /// </summary>
+    [Serializable]
+    public class WatchhouseLoginReturnJSon
+    {
+        public ChangeShiftJSon shiftsInfo = new ChangeShiftJSon();
+    }
+
+    /// <summary>
+    /// 查询微信支付状态
+    /// </summary>
+    [Serializable]
+    public class SendWeixinJSon
+    {
+        public string parkingMeterId = "";
+        public string carNumber = "";
+        public string devIp = "";
+        public string channelId = "";
+        /// <summary>
+        /// 应收金额
+        /// </summary>
+        public double receiveAmount = 0;
+    }
+
+    /// <summary>
+    /// 设置设备时间
+    /// </summary>
+    [Serializable]
+    public class SynchronizationTimeJSon
+    {
+        /// <summary>
+        /// 设备IP地址 内网IP或者外网IP
+        /// </summary>
+        public string deviceIp = "";
+    }
+
+    /// <summary>
+    /// 平台下发的岗亭设置（synchPavilioInfo）。opType："" 设置，"edit" 修改，"del" 删除（opMsg 为提示内容）
+    /// </summary>
+    [Serializable]
+    public class ReceiveSettingMessageJSon
+    {
+        public string opType = "";
+        public string opMsg = "";
+        public string pavilioId = "";
+        public string pavilioName = "";
+        /// <summary>
+        /// 以下三项为数字文本
+        /// </summary>
+        public string tempCarFree = "0";
+        public string replacement = "0";
+        public string manualRelease = "0";
+        public string parkingAreaId = "";
+        public string parkingAreaName = "";
+        /// <summary>
+        /// 区域总车位数
+        /// </summary>
+        public int parkingAreaLot = 0;
+        /// <summary>
+        /// 出入口通道及其设备，可为 null
+        /// </summary>
+        public List<ResultDeviceJSon> parkingChannel = null;
+        /// <summary>
+        /// 开闸原因，可为 null
+        /// </summary>
+        public List<ReleaseReasonJSon> releaseReason = null;
+    }
+
+    /// <summary>
+    /// 平台下发的岗亭修改（pavilioInfo）
+    /// </summary>
+    [Serializable]
+    public class ReceiveSettingManageJSon
+    {
+        public string opType = "";
+        public string pavilioId = "";
+        public string pavilioName = "";
+        public string tempCarFree = "0";
+        public string replacement = "0";
+        public string manualRelease = "0";
+        public string parkingAreaId = "";
+        public string parkingAreaName = "";
+    }
+
+    /// <summary>
+    /// 通道：status 1、3 入口，2、4 出口
+    /// </summary>
+    [Serializable]
+    public class ResultDeviceJSon
+    {
+        public string channelId = "";
+        public string channelName = "";
+        public int status = 0;
+        /// <summary>
+        /// 限制入场模式，0 不限制
+        /// </summary>
+        public int limitInMode = 0;
+        public List<DeviceJSon> devices = new List<DeviceJSon>();
+    }
+
+    /// <summary>
+    /// 通道下的设备：lprDeviceType 3 为 VzClientSDK 设备，其它为 AlprSDK 设备
+    /// </summary>
+    [Serializable]
+    public class DeviceJSon
+    {
+        public string deviceId = "";
+        public string deviceIp = "";
+        public int port = 0;
+        public string userName = "";
+        public string passWord = "";
+        public int lprDeviceType = 0;
+        public string DevUid = "";
+        public int UseP2PConn = 0;
+    }
+
+    /// <summary>
+    /// 开闸原因
+    /// </summary>
+    [Serializable]
+    public class ReleaseReasonJSon
+    {
+        public string id = "";
+        public string value = "";
+    }
+
+    /// <summary>
+    /// 开闸原因修改（releaseInfo）：opType add、del、edit
+    /// </summary>
+    [Serializable]
+    public class ReleaseReasonManageJSon
+    {
+        public string opType = "";
+        public string id = "";
+        public string value = "";
+    }
+
+    /// <summary>
+    /// 一体机屏显、语音命令（voiceDisplay）：content 为 Base64 数据
+    /// </summary>
+    [Serializable]
+    public class DownLoadInSoundViewInfoJSon
+    {
+        public string devIP = "";
+        public E_ScreenCommand opType;
+        public Object content = "";
+    }
+
+    /// <summary>
+    /// 平台推送的车辆进出信息（CSInfo）：msgContent 按 msgType 再解析
+    /// </summary>
+    [Serializable]
+    public class DownLoadInPartInfoJSon
+    {
+        public string msgType = "";
+        public Object msgContent = "";
+    }
+
+    /// <summary>
+    /// 远程开闸（openChannelGate）
+    /// </summary>
+    [Serializable]
+    public class DownLoadInOpenDoorInfoJSon
+    {
+        public string devIP = "";
+    }
+
+    /// <summary>
+    /// 设备修改（deviceEdit）
+    /// </summary>
+    [Serializable]
+    public class DeviceEditJSon
+    {
+        public string id = "";
+        public string ip = "";
+        public string deviceName = "";
+        public string userName = "";
+        public string passWord = "";
+        public int displayType = 0;
+        public int port = 0;
+        public int lprDeviceType = 0;
+        /// <summary>
+        /// 设备UID（字段名按平台接口拼写）
+        /// </summary>
+        public string DevUd = "";
+        public int UseP2PConn = 0;
+    }
+
+    /// <summary>
+    /// 平台返回的图片（photoData）
+    /// </summary>
+    [Serializable]
+    public class ImageInfoJSon
+    {
+        public string photoData = "";
+        public string photoDataMsg = "";
+    }
+
+    /// <summary>
+    /// 交给界面的图片：请求的 msgId、图片 Base64、图片信息
+    /// </summary>
+    public class GetImageInfoJSon
+    {
+        public string msgId = "";
+        public string imageBase64 = "";
+        public string msg = "";
+    }
+
+    /// <summary>
+    /// 车辆已在场，需人工核对（CSInfo check）
+    /// </summary>
+    [Serializable]
+    public class CheckJSon
+    {
+        public long recordinTime = 0;
+        public string msgType = "";
+        public string msgInfo = "";
+        public string pavilioIP = "";
+        public string license = "";
+        public string carTypeId = "";
+        public string carTypeName = "";
+        public string ipAddress = "";
+        public string photoPath = "";
+        public string pavilioName = "";
+        public string areaName = "";
+        public string recordinId = "";
+    }
+
+    /// <summary>
+    /// 超时收费（CSInfo overTimeCharge），字段同临时车收费
+    /// </summary>
+    [Serializable]
+    public class OverTimeChargeJSon
+    {
+        public Int64 recordinTime = 0;
+        public Int64 recordoutTime = 0;
+        public double amountDiscount = 0;
+        public double amountReceiveble = 0;
+        public double amountReceivable = 0;
+        public Int64 lastTime = 0;
+        public double haveFees = 0;
+        public Int16 payMethod = 0;
+        public Int16 isFree = 0;
+        public Int16 isReplacement = 0;
+        public string msgType = "";
+        public string pavilioIP = "";
+        public string license = "";
+        public string carTypeId = "";
+        public string carTypeName = "";
+        public string authorizeId = "";
+        public string _event = "";
+        public string state = "";
+        public string parkingMeterId = "";
+        public string releaseReasonId = "";
+        public string photoPath = "";
+        public string ipAddress = "";
+        public string pavilioName = "";
+        public string areaName = "";
+        public string _operator = "";
+        public bool isDiscount = false;
+        public bool isManual = false;
+        public bool isDialog = false;
+        public string parkingTime = "";
+        public string parkChannelId = "";
+    }
+
+    /// <summary>
+    /// 免费时间结果（CSInfo freeMinutes）
+    /// </summary>
+    [Serializable]
+    public class FreeMinutesJSon
+    {
+        public Int64 recordinTime = 0;
+        public Int64 recordoutTime = 0;
+        public string msgType = "";
+        public string pavilioIP = "";
+        public string license = "";
+        public string carTypeId = "";
+        public string carTypeName = "";
+        public string parkingMeterId = "";
+        public int freeMinutes = 0;
+        public double amountReceivable = 0;
+        public string _event = "";
+        public string _operator = "";
+        public string state = "";
+        public string ipAddress = "";
+    }
+
+    /// <summary>
+    /// 区域剩余车位（CSInfo parkingLot）：parkLot 为数字文本
+    /// </summary>
+    [Serializable]
+    public class ParkingLotJSon
+    {
+        public string areaId = "";
+        public string parkLot = "";
+    }
+
+    /// <summary>
+    /// 区域车位（parkingLot）：剩余车位数和总车位数
+    /// </summary>
+    [Serializable]
+    public class ParkingLotAreaJSon
+    {
+        public string parkingAreaId = "";
+        public int count = 0;
+        public int parkingLot = 0;
     }
 }
