@@ -69,7 +69,7 @@ namespace CyriNex
                         dev.m_dwLoginID = VzClientSDK.VzLPRClient_Open(dev.m_Device.szIP, dev.m_Device.u16Port, dev.m_Device.szUser, dev.m_Device.szPwd);
                         // The Vz open call treats any ID of 0 or more as success. The teardown
                         // above, however, only closes IDs greater than 0.
-                        if (dev.m_dwLoginID >= 0)
+                        if (dev.m_dwLoginID > 0)
                         {
                             //将缩略图的句柄传入视频中去
                             dev.m_nPlayHandle = VzClientSDK.VzLPRClient_StartRealPlay(dev.m_dwLoginID, playerHandle);
@@ -650,6 +650,12 @@ namespace CyriNex
                     TRecordInOutLog[] Datas = new TRecordInOutLog[LogNum];
                     //获取记录数据
                     nRet = AlprSDK.AlprSDK_GetDeviceData(dev.m_ControlHandle, DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_RECORD_INOUT_HISTORY, tCount, Datas, ref LogNum);
+                    if (nRet < 0)
+                    {
+                        dev.isUse = false;
+                        continue;
+                    }
+                    Array.Resize(ref Datas, LogNum);
 
                     for (int i = 0; i < Datas.Length; i++)
                     {

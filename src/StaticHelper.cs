@@ -339,6 +339,7 @@ namespace CyriNex
           StaticHelper.m_FrmMain.Visible = false;
         else if (StaticHelper.m_FrmLogin != null)
           StaticHelper.m_FrmLogin.Visible = false;
+        StaticHelper.WaittingClosing();
         // Cleared before anything else so that ShowException loops stop during shutdown.
         StaticHelper.softRunState = false;
         InCarMessageSetting.Set_InCars();

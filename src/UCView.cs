@@ -129,7 +129,7 @@ namespace CyriNex
                 else
                 {
                     LoginDeviceVO device = (LoginDeviceVO)this.Tag;
-                    if (DeviceOperation.OpenCloseView(device, true))
+                    if (DeviceOperation.OpenCloseView(device, true, this.Handle))
                     {
                         this.picOpenCloseView.BackgroundImage = CyriNex.Properties.Resources.OpenView;
                         this.Refresh();
