@@ -2440,8 +2440,7 @@ namespace CyriNex
                         {
                             LoginDeviceVO loginDevice = StaticHelper.m_Devices[i];
 
-                            DeviceOperation.ResetFactoryWithOffline(loginDevice, data.type);
-                            ResetFactoryWithOffline_JSon(0, data, userParam);
+                            ResetFactoryWithOffline_JSon(DeviceOperation.ResetFactoryWithOffline(loginDevice, data.type), data, userParam);
                             return;
                         }
                     }
