@@ -200,6 +200,13 @@ namespace CyriNex
                 NoteOperation.WriteNote("操作", "手动修正:" + m_CarNo + "->" + car.carNumber, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, NoteOperation.LineNum);
                 AllWebSocketFunctions.OperNoteUpLoad_JSon(new OperationNoteVO(StaticHelper.m_Manager, "手动修正:" + m_CarNo + "->" + car.carNumber), MethodBase.GetCurrentMethod().DeclaringType.Name);
                 this.Visible = false;
+                // 入口：修正后车辆即入场（开闸，处理下一辆）；出口由平台以收费信息回复
+                InPartVO inPart = StaticHelper.m_CurInPart;
+                if (m_Device != null && m_Device.e_InOrOut == E_InOrOut.进场 && inPart != null && inPart.m_Car.m_CarNo.Equals(m_CarNo))
+                {
+                    UCMainView.OpenGate(m_Device, m_CarNo);
+                    StaticHelper.m_FrmMain.ucMainView.InPartFinish();
+                }
             }
             catch (Exception ex)
             {

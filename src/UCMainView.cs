@@ -358,13 +358,11 @@ namespace CyriNex
         }
 
         /// <summary>
-        /// 岗亭功能开关（pavilioInfo）：临时车免费放行、补录修正、手动放行
+        /// 岗亭功能开关（pavilioInfo）：手动放行（通道开闸 F7 与视频窗口的手动开闸图标）
         /// </summary>
         public void ViewFunction()
         {
             WatchhouseVO w = StaticHelper.m_Watchhouse;
-            btnFree.Visible = w == null || w.m_TempCarFree != 0;
-            btnCorrectOut.Visible = w == null || w.m_Replacement != 0;
             btnChannel.Visible = w == null || w.m_ManualRelease != 0;
             if (lstMonitorView != null)
                 foreach (UCView view in lstMonitorView)
@@ -731,9 +729,9 @@ namespace CyriNex
         {
             bool hasPart = StaticHelper.m_CurOutPart != null;
             btnSure.Enabled = hasPart && (m_HasCharge || m_NoRecord);
-            btnFree.Enabled = btnSure.Enabled && btnFree.Visible;
+            btnFree.Enabled = btnSure.Enabled;
             btnCancelOut.Enabled = hasPart;
-            btnCorrectOut.Enabled = hasPart && m_NoRecord && btnCorrectOut.Visible;
+            btnCorrectOut.Enabled = hasPart && m_NoRecord;
             cmbCarType.Enabled = numFreeTime.Enabled = btnFreeTime.Enabled = cmbDiscount.Enabled = hasPart && m_HasCharge;
         }
 
