@@ -3,5 +3,7 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 dotnet build tests/CyriNex.Tests/CyriNex.Tests.csproj -nologo -v q
-runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-MONO_IOMAP=all xvfb-run -a mono "$runner" tests/CyriNex.Tests/bin/Debug/net48/CyriNex.Tests.dll -noappdomain -parallel none
+out=tests/CyriNex.Tests/bin/Debug/net48
+# The runner is started from the tests' folder: the program keeps its settings beside its base directory.
+cp "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit* "$out"/
+cd "$out" && MONO_IOMAP=all xvfb-run -a mono --debug xunit.console.exe CyriNex.Tests.dll -noappdomain -parallel none
