@@ -30,6 +30,7 @@ namespace CyriNex
 
         public UCInSure()
         {
+            this.Size = new Size(570, 244);
             this.BackColor = Color.FromArgb(40, 40, 40);
             lblTitle.Bounds = new Rectangle(6, 4, 200, 22);
             lblTitle.Font = new Font("宋体", 12F, FontStyle.Bold);
@@ -39,11 +40,12 @@ namespace CyriNex
             {
                 caps[i].Bounds = new Rectangle(6, 32 + i * 28, 90, 24);
                 vals[i].Bounds = new Rectangle(98, 32 + i * 28, 200, 24);
-                vals[i].Font = new Font("宋体", 11F, FontStyle.Bold);
+                vals[i].Font = new Font("宋体", 10F, FontStyle.Bold);
                 caps[i].TextAlign = vals[i].TextAlign = ContentAlignment.MiddleLeft;
             }
             lblCarNumInfo.ForeColor = Color.Gold;
-            lblCarNumInfo.Font = new Font("宋体", 16F, FontStyle.Bold);
+            lblCarNumInfo.Font = new Font("宋体", 14F, FontStyle.Bold);
+            lblCarNumInfo.Height = 27;
             lblMessage.Bounds = new Rectangle(6, 146, 292, 48);
             lblMessage.ForeColor = Color.OrangeRed;
             picCar.Bounds = new Rectangle(304, 8, 260, 186);
@@ -66,7 +68,6 @@ namespace CyriNex
             btnSearchCar.Click += btnSearchCar_Click;
             this.ForeColor = Color.White;
             this.Controls.AddRange(new Control[] { lblTitle, lblCarNum, lblCarNumInfo, lblCarType, lblCarTypeInfo, lblInTime, lblInTimeInfo, lblInChannel, lblInChannelInfo, lblMessage, picCar, btnSureRun, btnCannelRun, btnEditCarNum, btnSearchCar });
-            this.Size = new Size(570, 244);
             SetButtons(false, false);
             Globalization();
         }

@@ -117,6 +117,7 @@ namespace CyriNex
         /// </summary>
         private void InitOutPanel()
         {
+            pnlOut.Size = new Size(600, 300);
             lblOutTitle.Bounds = new Rectangle(6, 4, 200, 22);
             lblOutTitle.Font = new Font("宋体", 12F, FontStyle.Bold);
             Label[] caps = { lblCarNum, lblCarType, lblInTime, lblOutTime, lblParkingTime, lblOutChannel, lblReceivable, lblDiscount, lblActualMoney, lblFreeTime, lblShopDiscount };
@@ -131,15 +132,14 @@ namespace CyriNex
                 pnlOut.Controls.Add(caps[i]);
                 pnlOut.Controls.Add(vals[i]);
             }
-            lblCarNumInfo.ForeColor = Color.Gold;
-            lblCarNumInfo.Font = new Font("宋体", 12F, FontStyle.Bold);
-            lblActualMoneyInfo.ForeColor = Color.Gold;
-            lblActualMoneyInfo.Font = new Font("宋体", 12F, FontStyle.Bold);
+            lblCarNumInfo.ForeColor = lblActualMoneyInfo.ForeColor = Color.Gold;
+            lblCarNumInfo.Font = lblActualMoneyInfo.Font = new Font("宋体", 10F, FontStyle.Bold);
             cmbCarType.DropDownStyle = ComboBoxStyle.DropDownList;
             cmbCarType.SelectionChangeCommitted += cmbCarType_SelectionChangeCommitted;
             numFreeTime.Width = 100;
             numFreeTime.Maximum = 100000;
-            btnFreeTime.Bounds = new Rectangle(204, 28 + 9 * 22, 84, 21);
+            btnFreeTime.Bounds = new Rectangle(204, 27 + 9 * 22, 84, 23);
+            btnFreeTime.FlatStyle = FlatStyle.Flat;
             btnFreeTime.Click += btnFreeTime_Click;
             cmbDiscount.DropDownStyle = ComboBoxStyle.DropDownList;
             cmbDiscount.SelectionChangeCommitted += cmbDiscount_SelectionChangeCommitted;

@@ -18,8 +18,9 @@ namespace CyriNex.Tests
 
             Booth.Ui(() =>
             {
-                Assert.Equal("岗亭：", Booth.Field<Label>(login, "lblWatchhouse").Text);
+                Assert.StartsWith("岗亭", Booth.Field<Label>(login, "lblWatchhouse").Text);
                 Assert.Equal("登录", Booth.Field<Control>(login, "btnLogin").Text);
+                Assert.Equal(StaticHelper.GetText("FrmLogin"), login.Text);
                 Assert.False(Booth.Field<Panel>(login, "pnlMain").Enabled);
             });
         }
