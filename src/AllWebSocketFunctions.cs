@@ -3523,6 +3523,7 @@ namespace CyriNex
                 {
                     id = userParam;
                 }
+                StaticHelper.m_FrmMain.ucMainView.ChangeCarTypeReturn(data);
             }
             catch (Exception ex)
             {

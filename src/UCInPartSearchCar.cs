@@ -45,6 +45,7 @@ namespace CyriNex
             btnSearch.Bounds = new Rectangle(292, 42, 100, 30);
             lvCars.Bounds = new Rectangle(12, 80, 420, 260);
             lvCars.View = View.Details;
+            lvCars.ForeColor = txtCarNum.ForeColor = Color.Black;
             lvCars.FullRowSelect = true;
             lvCars.MultiSelect = false;
             lvCars.HideSelection = false;

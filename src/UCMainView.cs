@@ -117,7 +117,7 @@ namespace CyriNex
         /// </summary>
         private void InitOutPanel()
         {
-            pnlOut.Size = new Size(600, 300);
+            pnlOut.Resize += (s, e) => ucInOutImage.Width = lblOutMessage.Width = Math.Max(100, pnlOut.ClientSize.Width - 302);
             lblOutTitle.Bounds = new Rectangle(6, 4, 200, 22);
             lblOutTitle.Font = new Font("宋体", 12F, FontStyle.Bold);
             Label[] caps = { lblCarNum, lblCarType, lblInTime, lblOutTime, lblParkingTime, lblOutChannel, lblReceivable, lblDiscount, lblActualMoney, lblFreeTime, lblShopDiscount };
@@ -148,9 +148,7 @@ namespace CyriNex
             lblWeixinPay.ForeColor = Color.LightGreen;
             lblWeixinPay.Visible = false;
             ucInOutImage.Bounds = new Rectangle(296, 4, 300, 170);
-            ucInOutImage.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             lblOutMessage.Bounds = new Rectangle(296, 178, 300, 40);
-            lblOutMessage.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             lblOutMessage.ForeColor = Color.OrangeRed;
             Button[] btns = { btnSure, btnFree, btnCancelOut, btnCorrectOut, btnChannel };
             for (int i = 0; i < btns.Length; i++)
