@@ -14,12 +14,11 @@ namespace CyriNex.Tests
         {
             Booth.EnsureStarted();
             FrmLogin login = StaticHelper.m_FrmLogin;
-            Booth.Until(() => Booth.Ui(() => login.Visible));
+            Booth.Until(() => Booth.Ui(() => login.Visible && Booth.Field<Control>(login, "btnLogin").Text == "登录"));
 
             Booth.Ui(() =>
             {
                 Assert.StartsWith("岗亭", Booth.Field<Label>(login, "lblWatchhouse").Text);
-                Assert.Equal("登录", Booth.Field<Control>(login, "btnLogin").Text);
                 Assert.Equal(StaticHelper.GetText("FrmLogin"), login.Text);
                 Assert.False(Booth.Field<Panel>(login, "pnlMain").Enabled);
             });
