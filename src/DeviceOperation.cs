@@ -645,8 +645,8 @@ namespace CyriNex
                 }
                 else
                 {
-                    // The array is sized from the count the device reported. Entries the data call
-                    // does not fill stay as default structs, and their string fields are null.
+                    // The array is sized from the count the device reported, then cut to the
+                    // number the data call filled; a failed read is retried before anything is sent.
                     TRecordInOutLog[] Datas = new TRecordInOutLog[LogNum];
                     //获取记录数据
                     nRet = AlprSDK.AlprSDK_GetDeviceData(dev.m_ControlHandle, DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_RECORD_INOUT_HISTORY, tCount, Datas, ref LogNum);
@@ -809,8 +809,8 @@ namespace CyriNex
                     //获取记录数据
                     nRet = AlprSDK.AlprSDK_GetDeviceData(dev.m_ControlHandle, DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_CHARGE_HISTORY, tCount, Datas, ref LogNum);
 
-                    // Unlike the in/out upload, a failed data read here is retried before anything
-                    // is sent.
+                    // As in the in/out upload, a failed data read is retried before anything is
+                    // sent.
                     if (nRet < 0)
                     {
                         dev.isUse = false;

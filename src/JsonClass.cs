@@ -1904,14 +1904,8 @@ namespace CyriNex
     /// 班次记录查询（平台分页）：DutyJSon 的条件加页码和每页条数，page 从0开始
     /// </summary>
     [Serializable]
-    public class DutyPagingJSon
+    public class DutyPagingJSon : DutyJSon
     {
-        public string dutyId = "";
-        public string workRecordId = "";
-        public string carNumber = "";
-        public string carTypeId = "";
-        public Int64 startTime = 0;
-        public Int64 endTime = 0;
         /// <summary>
         /// 页码，从0开始
         /// </summary>

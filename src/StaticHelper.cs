@@ -581,7 +581,6 @@ namespace CyriNex
       if (StaticHelper.timeDifference < StaticHelper.m_SynchronizationTime)
         return;
       AllWebSocketFunctions.GetSystemTime_JSon(0, MethodBase.GetCurrentMethod().DeclaringType.Name);
-      StaticHelper.timeDifference = 0L;
     }
 
     public static DateTime getCurTime()

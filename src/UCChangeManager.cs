@@ -265,7 +265,7 @@ namespace CyriNex
         }
 
         /// <summary>
-        /// 接班人验证通过：保存交班（结束本班次），再以接班人登录（开始新班次）
+        /// 接班人验证通过：以接班人登录，登录成功后再保存交班（VerityResult）
         /// </summary>
         public void loginVerification()
         {
@@ -275,8 +275,6 @@ namespace CyriNex
                 {
                     return;
                 }
-                m_Save.dutyEndTime = StaticHelper.CSharpToJavaTime(StaticHelper.getCurTime());
-                AllWebSocketFunctions.SaveChangeShift_JSon(m_Save, m_Tag);
                 AllWebSocketFunctions.csLogin_JSon(m_LoginInfo, m_Tag);
             }
             catch (Exception ex)
@@ -297,7 +295,7 @@ namespace CyriNex
         }
 
         /// <summary>
-        /// 接班人登录结果（"csLogin"回复）：成功时接班人成为当前班长
+        /// 接班人登录结果（"csLogin"回复）：成功时保存交班，接班人成为当前班长
         /// </summary>
         public void VerityResult(int res, WatchhouseLoginReturnJSon data)
         {
@@ -317,10 +315,13 @@ namespace CyriNex
                         LoginMessage(StaticHelper.GetText("loginExc"));
                         return;
                 }
-                if (m_LoginInfo == null)
+                if (m_LoginInfo == null || m_Save == null)
                 {
                     return;
                 }
+                //保存交班：结束本班次，平台开始接班人的班次
+                m_Save.dutyEndTime = StaticHelper.CSharpToJavaTime(StaticHelper.getCurTime());
+                AllWebSocketFunctions.SaveChangeShift_JSon(m_Save, m_Tag);
 
                 //与登录时相同：匹配历史账号，按班次信息建立班长
                 string name = m_LoginInfo.userName;

@@ -280,7 +280,7 @@ namespace CyriNex
         }
 
         /// <summary>
-        /// 选中记录：请求图片；在场记录向平台请求详情，离场记录的详情取自该行
+        /// 选中记录：向平台请求图片与详情（在场记录state为0，离场记录为1）
         /// </summary>
         private void lv_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -308,12 +308,10 @@ namespace CyriNex
                     PartOutNoteJSon partOut = (PartOutNoteJSon)record;
                     GetPhoto(partOut.photoDataIn, "_in");
                     GetPhoto(partOut.photoDataOut, "_out");
-                    EntryAndExitDetailsJSon details = new EntryAndExitDetailsJSon();
-                    details.carNumber = partOut.carNumber;
-                    details.checkinTime = partOut.checkinTime;
-                    details.checkouTime = partOut.checkoutTime;
-                    details.charge = partOut.charge;
-                    ViewCarInfo(details);
+                    GetEntryAndExitDetailsJSon details = new GetEntryAndExitDetailsJSon();
+                    details.state = "1";
+                    details.recordId = partOut.metterId;
+                    AllWebSocketFunctions.getEntryAndExitDetails_JSon(details, m_Tag);
                 }
             }
             catch (Exception ex)

@@ -355,6 +355,18 @@ namespace ParkingServer
             }
         }
 
+        /// <summary>A "backdate plate minutes" line from standard input: the car on site entered that much earlier.</summary>
+        public void Backdate(string plate, int minutes)
+        {
+            lock (m_Sync)
+            {
+                Record r = OnSite(plate);
+                if (r == null) { Program.Note("backdate: " + plate + " is not on site"); return; }
+                r.In = r.In.AddMinutes(-minutes);
+                Program.Note("entry of " + r.Id + " " + plate + " moved back to " + r.In.ToString("yyyy-MM-dd HH:mm:ss"));
+            }
+        }
+
         // ---------------------------------------------------------------- login and duties
 
         private JToken Operator(string userName)
@@ -426,8 +438,8 @@ namespace ParkingServer
 
         private void LimitInMode(JObject o)
         {
-            List<string> ids = S(o, "channelIds").Split(',').Select(x => x.Trim()).Where(x => x != "").ToList();
-            HashSet<string> limited = new HashSet<string>(S(o, "limitlnChannelIds").Split(',').Select(x => x.Trim()).Where(x => x != ""));
+            List<string> ids = S(o, "channelIds").Split(';', ',').Select(x => x.Trim()).Where(x => x != "").ToList();
+            HashSet<string> limited = new HashSet<string>(S(o, "limitlnChannelIds").Split(';', ',').Select(x => x.Trim()).Where(x => x != ""));
             foreach (JToken ch in m_Data["channels"])
             {
                 if (ids.Count > 0 && !ids.Contains(S(ch, "channelId"))) continue;
@@ -599,7 +611,7 @@ namespace ParkingServer
             c["recordinTime"] = p.Rec.OnSite ? J(p.Rec.In) : 0; c["recordoutTime"] = J(p.Time);
             c["amountReceivable"] = p.Fee; c["carTypeId"] = p.CarTypeId; c["carTypeName"] = CarTypeName(p.CarTypeId);
             c["authorizeId"] = month != null ? S(month, "owner") : ""; c["state"] = "out"; c["parkingMeterId"] = p.Rec.Id;
-            c["payMethod"] = 0; c["isFree"] = 0; c["isReplacement"] = 0; c["releaseReasonId"] = ""; c["photoPath"] = p.Photo;
+            c["payMethod"] = 0; c["isFree"] = 0; c["isReplacement"] = 0; c["releaseReasonId"] = ""; c["photoPath"] = p.Rec.OnSite ? p.Rec.InPhoto : ""; // the entry photo the exit panel shows beside its own capture
             c["operator"] = m_Current?.DutyName ?? ""; c["isDiscount"] = false; c["isManual"] = false; c["isDialog"] = false;
             c["parkingTime"] = p.Rec.OnSite ? ParkingTime(p.Rec.In, p.Time) : ""; c["parkChannelId"] = S(Channel(ip), "channelId");
             if (month == null)

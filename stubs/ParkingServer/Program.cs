@@ -10,6 +10,8 @@
 //   shortened in the print), state changes as "== text".
 //   A line "push <funcId> <json-data>" on standard input is sent to every connected client as a
 //   server-initiated message. The server keeps running when standard input ends.
+//   A line "backdate <plate> <minutes>" moves the entry time of that car on site back, so an exit
+//   can be charged for a time parked without waiting for it (tests and tries only).
 using System;
 using System.IO;
 using System.Net;
@@ -92,6 +94,11 @@ namespace ParkingServer
                 line = line.Trim();
                 if (line.Length == 0) continue;
                 string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+                if (parts[0] == "backdate" && parts.Length == 3 && int.TryParse(parts[2], out int minutes))
+                {
+                    m_Platform.Backdate(parts[1], minutes);
+                    continue;
+                }
                 if (parts[0] != "push" || parts.Length < 2)
                 {
                     Note("unknown command; use: push <funcId> <json-data>");

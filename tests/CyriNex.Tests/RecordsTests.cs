@@ -1,0 +1,122 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using CyriNex;
+using Xunit;
+
+namespace CyriNex.Tests
+{
+    /// <summary>The in/out records page: search, car-type choice, paging, a record's details.</summary>
+    [Collection("09 records")]
+    public class RecordsTests
+    {
+        static UCInOutNoteManage Page { get { return StaticHelper.m_FrmMain.ucInOutNoteManage; } }
+        static ListView List { get { return Booth.Field<ListView>(Page, "lv"); } }
+
+        /// <summary>Searches the left cars of today whose plate holds the text.</summary>
+        static void SearchLeft(string plate)
+        {
+            Booth.Ui(() =>
+            {
+                Booth.Field<TextBox>(Page, "txtCarNum").Text = plate;
+                Booth.Field<RadioButton>(Page, "rbLeft").Checked = true;
+                Page.btnSearch_Click(null, EventArgs.Empty);
+            });
+        }
+
+        [Fact]
+        public void A_SearchByPlateListsOnlyThatCarsRecords()
+        {
+            Booth.LoggedIn();
+            Cars.Enter("京N20001");
+            Cars.Leave("京N20001");
+            Cars.Enter("京N20002");
+            Cars.Leave("京N20002");
+            Cars.Menu("btnInOutNote");
+            int from = Booth.ServerLineCount;
+
+            SearchLeft("京N20001");
+
+            Booth.Until(() => Cars.Plates(List).Contains("京N20001"));
+            Assert.All(Cars.Plates(List), p => Assert.Equal("京N20001", p));
+            Assert.True(Booth.ServerSaidSince(from, "\"funcId\":\"getPagerCheckoutData\""));
+        }
+
+        [Fact]
+        public void B_CarTypePushReloadsTheChoiceAndTheSearchAsksForThatType()
+        {
+            Booth.LoggedIn();
+            Cars.Menu("btnInOutNote");
+            ComboBox choice = Booth.Field<ComboBox>(Page, "cmbCarType");
+
+            Booth.Push("carTypeInfo", "{\"opType\":\"add\",\"carTypeId\":\"91\",\"carTypeName\":\"记录测试车\",\"carType\":2}");
+            Booth.Until(() => Booth.Ui(() => choice.Items.Contains("记录测试车")));
+            int from = Booth.ServerLineCount;
+            Booth.Ui(() =>
+            {
+                choice.SelectedItem = "记录测试车";
+                Page.btnSearch_Click(null, EventArgs.Empty);
+            });
+            Booth.Until(() => Booth.ServerSaidSince(from, "\"carTypeId\":\"91\""));
+
+            Booth.Push("carTypeInfo", "{\"opType\":\"del\",\"carTypeId\":\"91\",\"carTypeName\":\"记录测试车\",\"carType\":2}");
+            Booth.Until(() => Booth.Ui(() => !choice.Items.Contains("记录测试车")));
+            Booth.Ui(() => Assert.Equal(0, choice.SelectedIndex));
+        }
+
+        [Fact]
+        public void C_PagingAsksThePlatformForThePageAndShowsItsRows()
+        {
+            Booth.LoggedIn();
+            UCPaginationPaging pager = Booth.Field<UCPaginationPaging>(Page, "ucPaging");
+            Cars.Menu("btnInOutNote");
+            Booth.Until(() => Cars.Plates(List).Length > 0);
+            int size = Booth.Ui(() => pager.EveryNum);
+            int total = Booth.Ui(() => Booth.Field<int>(pager, "sumDataNum"));
+            for (int i = total; i <= size; i++) Cars.Enter("京N3" + i.ToString("D4"));
+            Cars.Menu("btnInOutNote");
+            Booth.Until(() => Booth.Ui(() => Booth.Field<int>(pager, "sumDataNum")) > size);
+            string[] first = Cars.Plates(List);
+
+            int from = Booth.ServerLineCount;
+            Booth.Ui(() => Booth.Call(pager, "pnlNextPage_Click", pager, EventArgs.Empty));
+
+            Booth.Until(() => Booth.ServerSaidSince(from, "\"page\":1,"));
+            Assert.True(Booth.ServerSaidSince(from, "\"funcId\":\"getPagerOnSiteVehicle\""));
+            Booth.Until(() => Booth.Ui(() => Booth.Field<Label>(pager, "lblPageMessage").Text) == string.Format(StaticHelper.GetText("currPage"), 2, Booth.Field<int>(pager, "sumPage")));
+            string[] second = Cars.Plates(List);
+            Assert.NotEmpty(second);
+            Assert.Empty(second.Intersect(first));
+        }
+
+        [Fact]
+        public void D_ARecordsDetailsShowItsEntryAndExitAndItsPhoto()
+        {
+            Booth.LoggedIn();
+            Cars.Menu("btnInOutNote");
+            SearchLeft("京N20001");
+            Booth.Until(() => Cars.Plates(List).Contains("京N20001"));
+            int from = Booth.ServerLineCount;
+
+            string[] row = Booth.Ui(() =>
+            {
+                ListViewItem item = List.Items[0];
+                item.Selected = true;
+                return new[] { item.SubItems[2].Text, item.SubItems[3].Text };
+            });
+
+            Booth.Until(() => Booth.Ui(() => Booth.Field<Label>(Page, "lblOutChannelInfo").Text) != "");
+            Assert.True(Booth.ServerSaidSince(from, "\"funcId\":\"getEntryAndExitDetails\""));
+            Booth.Ui(() =>
+            {
+                Assert.Equal(row[0], Booth.Field<Label>(Page, "lblInTimeInfo").Text);
+                Assert.Equal(row[1], Booth.Field<Label>(Page, "lblOutTimeInfo").Text);
+                Assert.Equal("东门入口", Booth.Field<Label>(Page, "lblInChannelInfo").Text);
+                Assert.Equal("东门出口", Booth.Field<Label>(Page, "lblOutChannelInfo").Text);
+            });
+            Booth.Until(() => Booth.Ui(() => Booth.Field<PictureBox>(Page, "picIn").Image != null && Booth.Field<PictureBox>(Page, "picOut").Image != null));
+
+            Booth.Ui(() => Booth.Field<Button>(StaticHelper.m_FrmMain.ucMenu, "btnView").PerformClick());
+        }
+    }
+}
