@@ -16,6 +16,8 @@ namespace CyriNex
             this.BackColor = Color.FromArgb(255, 240, 200);
             this.ForeColor = Color.Red;
             this.BorderStyle = BorderStyle.FixedSingle;
+            // 带边框的自动大小标签用 GDI 文本绘制时 Mono 不画文字
+            this.UseCompatibleTextRendering = true;
             this.Font = new Font("宋体", 9F);
         }
 

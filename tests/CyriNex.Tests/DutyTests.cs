@@ -21,25 +21,10 @@ namespace CyriNex.Tests
         }
 
         /// <summary>A car read at the exit camera; the charge the platform answers is taken (F6).</summary>
-        public static void Leave(string plate)
+        public static double Leave(string plate)
         {
             int from = Booth.ServerLineCount;
             Booth.PlateRead("127.0.0.3", plate);
-            Booth.Until(() => Booth.ServerSaidSince(from, "tempCarCharge") && Booth.Ui(() => Booth.Field<bool>(StaticHelper.m_FrmMain.ucMainView, "m_HasCharge")));
-            Booth.Ui(() => StaticHelper.m_FrmMain.ucMainView.btnSure_Click(null, EventArgs.Empty));
-            Booth.Until(() => Booth.ServerSaidSince(from, "left: ") && Booth.ServerSaidSince(from, " " + plate + " out"));
-        }
-
-        /// <summary>
-        /// A car read at the exit camera with no entry: the operator has the platform correct the
-        /// charge (F6 once), then takes the corrected charge (F6 again).
-        /// </summary>
-        public static double LeavePaidWithoutEntry(string plate)
-        {
-            int from = Booth.ServerLineCount;
-            Booth.PlateRead("127.0.0.3", plate);
-            Booth.Until(() => Booth.Ui(() => Booth.Field<bool>(StaticHelper.m_FrmMain.ucMainView, "m_NoRecord")));
-            Booth.Ui(() => StaticHelper.m_FrmMain.ucMainView.btnSure_Click(null, EventArgs.Empty));
             Booth.Until(() => Booth.ServerSaidSince(from, "tempCarCharge") && Booth.Ui(() => Booth.Field<bool>(StaticHelper.m_FrmMain.ucMainView, "m_HasCharge")));
             double amount = Booth.Ui(() => Booth.Field<double>(StaticHelper.m_FrmMain.ucMainView, "m_Receivable"));
             Booth.Ui(() => StaticHelper.m_FrmMain.ucMainView.btnSure_Click(null, EventArgs.Empty));
@@ -71,8 +56,6 @@ namespace CyriNex.Tests
 
         static string Text(object o, string label) { return Booth.Ui(() => Booth.Field<Label>(o, label).Text); }
 
-        // A car that has just entered is still within the fee rule's free minutes, so the paid
-        // exit here is a car read at the exit with no entry, whose charge the platform corrects.
         [Fact]
         public void A_PaidExitIsListedUnderCarsOutAndItsAmountInTheTakings()
         {
@@ -82,8 +65,10 @@ namespace CyriNex.Tests
             double before = double.Parse(Text(Page, "lblTurnoverInfo"));
 
             Cars.Enter("京N10001");
-            double amount = Cars.LeavePaidWithoutEntry("京N10002");
-            Assert.True(amount > 0);
+            Cars.Enter("京N10002");
+            Booth.ServerCommand("backdate 京N10002 130");
+            double amount = Cars.Leave("京N10002");
+            Assert.Equal(10, amount);
             Cars.Menu("btnFeeChargeManage");
 
             ListView lvIn = Booth.Field<ListView>(Page, "lvIn"), lvOut = Booth.Field<ListView>(Page, "lvOut");
