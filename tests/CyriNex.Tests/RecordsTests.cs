@@ -118,5 +118,24 @@ namespace CyriNex.Tests
 
             Booth.Ui(() => Booth.Field<Button>(StaticHelper.m_FrmMain.ucMenu, "btnView").PerformClick());
         }
+
+        [Fact]
+        public void E_SettingsPageShowsTheBoothAndItsCamerasWithTheirLanes()
+        {
+            Booth.LoggedIn();
+            Cars.Menu("btnSetting");
+            UCSettings page = StaticHelper.m_FrmMain.ucSettings;
+
+            ListView lv = Booth.Field<ListView>(page, "lvDevices");
+            Booth.Until(() => Booth.Ui(() => lv.Items.Count) == 2);
+            Booth.Ui(() =>
+            {
+                Assert.Equal(StaticHelper.m_Watchhouse.m_Name, Booth.Field<Label>(page, "lblWatchhouseInfo").Text);
+                string rows = string.Join("|", lv.Items.Cast<ListViewItem>().Select(i => string.Join(",", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(x => x.Text))));
+                Assert.Contains("东门入口", rows);
+                Assert.Contains("127.0.0.3", rows);
+            });
+            Booth.Ui(() => Booth.Field<Button>(StaticHelper.m_FrmMain.ucMenu, "btnView").PerformClick());
+        }
     }
 }

@@ -61,5 +61,25 @@ namespace CyriNex.Tests
             Booth.Ui(() => Assert.Equal("东门岗亭", Booth.Field<Label>(StaticHelper.m_FrmLogin, "lblWatchhouseInfo").Text));
             Assert.True(Booth.ServerSaid("== note recorded"));
         }
+
+        [Fact]
+        public void E_AboutShowsTheProgramVersionCompanyAndThatItIsNotRegistered()
+        {
+            Booth.BehindLicence();
+            FrmLogin login = StaticHelper.m_FrmLogin;
+
+            Booth.Ui(() => Booth.Call(login, "picAbout_Click", login, System.EventArgs.Empty));
+
+            FrmAbout about = StaticHelper.m_FrmAbout;
+            Booth.Ui(() =>
+            {
+                Assert.True(about.Visible);
+                Assert.Equal("CyriNex", Booth.Field<Label>(about, "lblSoftName").Text);
+                Assert.EndsWith(typeof(FrmAbout).Assembly.GetName().Version.ToString(), Booth.Field<Label>(about, "lblVersion").Text);
+                Assert.EndsWith(StaticHelper.m_CompanyName, Booth.Field<Label>(about, "lblCompany").Text);
+                Assert.EndsWith(StaticHelper.GetText("lblNoRegister"), Booth.Field<Label>(about, "lblRegisterState").Text);
+                about.Hide();
+            });
+        }
     }
 }
