@@ -130,7 +130,7 @@ namespace CyriNex
             lblEveryPageNum.Text = String.Format(StaticHelper.GetText("everyPageDatas"), everyNum);
             lblPageMessage.Text = String.Format(StaticHelper.GetText("currPage"), indexPage + 1, sumPage);
             // The range is 1-based: the second page of 20 reads 21 to 40.
-            lblDataMessage.Text = String.Format(StaticHelper.GetText("sumPageDatas"), startIndex + 1, startIndex + getNum, sumDataNum);
+            lblDataMessage.Text = String.Format(StaticHelper.GetText("sumPageDatas"), sumDataNum == 0 ? 0 : startIndex + 1, startIndex + getNum, sumDataNum);
 
             lv.Items.Clear();
             ListViewItem[] itemArr = new ListViewItem[lstTmp.Count];

@@ -137,7 +137,7 @@ namespace CyriNex
             int currEnd = currStart + this.everyNum > this.sumDataNum ? this.sumDataNum - currStart : this.everyNum;
             this.lblEveryPageNum.Text = string.Format(StaticHelper.GetText("everyPageDatas"), this.everyNum);
             this.lblPageMessage.Text = string.Format(StaticHelper.GetText("currPage"), this.indexPage + 1, this.sumPage);
-            this.lblDataMessage.Text = string.Format(StaticHelper.GetText("sumPageDatas"), currStart + 1, currStart + currEnd, this.sumDataNum);
+            this.lblDataMessage.Text = string.Format(StaticHelper.GetText("sumPageDatas"), this.sumDataNum == 0 ? 0 : currStart + 1, currStart + currEnd, this.sumDataNum);
             this.lv.Items.Clear();
             ListViewItem[] lvItems = new ListViewItem[lstViewData.Count];
             for (int i = 0; i < lstViewData.Count; i++)
