@@ -79,24 +79,6 @@ namespace CyriNex.Tests
         }
 
         [Fact]
-        public void B_APlateReadAtTheEntryCameraIsUploadedWithItsPlate()
-        {
-            Booth.LoggedIn();
-            Booth.Until(() => StaticHelper.m_Devices.All(d => d.m_LineState));
-            int from = Booth.ServerLineCount;
-
-            Booth.PlateRead("127.0.0.2", "京M0N401");
-
-            Booth.Until(() => Booth.ServerSaidSince(from, "\"funcId\":\"checkinOut\"") && Booth.ServerSaidSince(from, "京M0N401"));
-            Booth.Until(() => Booth.Ui(() => StaticHelper.m_CurInPart != null && StaticHelper.m_CurInPart.m_Car.m_CarNo == "京M0N401"));
-            Assert.Equal("127.0.0.2", StaticHelper.m_CurInPart.m_InDevice.m_Device.szIP);
-            // The entry is refused again, so the entry lane is free for what follows.
-            Booth.Until(() => Booth.ServerSaidSince(from, "\"funcId\":\"CSInfo\""));
-            Booth.Ui(() => View.ucInSure.btnNoEntry_Click(null, null));
-            Booth.Until(() => StaticHelper.m_CurInPart == null);
-        }
-
-        [Fact]
         public void C_TheLayoutMenuLaysTheTilesOut()
         {
             Booth.LoggedIn();

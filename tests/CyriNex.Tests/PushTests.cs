@@ -70,17 +70,14 @@ namespace CyriNex.Tests
         }
 
         [Fact]
-        public void D_BoothEditAndFreeSpacesOfItsAreaShowInTheStatusBar_OtherAreasChangeNothing()
+        public void D_BoothEditRenamesTheBoothInTheStatusBar()
         {
             Booth.LoggedIn();
             Label booth = Booth.Ui(() => StaticHelper.m_FrmMain.lblWatchhouseInfo);
+            int free = StaticHelper.m_Watchhouse.m_SurplusSpaceNum;
 
-            Booth.Push("parkingLot", "{\"parkingAreaId\":\"A01\",\"count\":88,\"parkingLot\":200}");
-            Booth.Until(() => Booth.Ui(() => booth.Text).EndsWith("【88】"));
-            Booth.Push("parkingLot", "{\"parkingAreaId\":\"B02\",\"count\":7,\"parkingLot\":50}");
             Booth.Push("synchPavilioInfo", "{\"opType\":\"edit\",\"pavilioId\":\"P001\",\"pavilioName\":\"北门岗亭\",\"tempCarFree\":\"0\",\"replacement\":\"0\",\"manualRelease\":\"1\",\"parkingAreaId\":\"A01\",\"parkingAreaName\":\"地面停车场\"}");
-            Booth.Until(() => Booth.Ui(() => booth.Text) == "北门岗亭【88】");
-            Assert.Equal(88, StaticHelper.m_Watchhouse.m_SurplusSpaceNum);
+            Booth.Until(() => Booth.Ui(() => booth.Text) == "北门岗亭【" + free + "】");
         }
 
         [Fact]

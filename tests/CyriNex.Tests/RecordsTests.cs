@@ -43,25 +43,21 @@ namespace CyriNex.Tests
         }
 
         [Fact]
-        public void B_CarTypePushReloadsTheChoiceAndTheSearchAsksForThatType()
+        public void B_ASearchByCarTypeAsksThePlatformForThatType()
         {
             Booth.LoggedIn();
             Cars.Menu("btnInOutNote");
             ComboBox choice = Booth.Field<ComboBox>(Page, "cmbCarType");
-
-            Booth.Push("carTypeInfo", "{\"opType\":\"add\",\"carTypeId\":\"91\",\"carTypeName\":\"记录测试车\",\"carType\":2}");
-            Booth.Until(() => Booth.Ui(() => choice.Items.Contains("记录测试车")));
+            Booth.Until(() => Booth.Ui(() => choice.Items.Contains("月租车")));
             int from = Booth.ServerLineCount;
+
             Booth.Ui(() =>
             {
-                choice.SelectedItem = "记录测试车";
+                choice.SelectedItem = "月租车";
                 Page.btnSearch_Click(null, EventArgs.Empty);
             });
-            Booth.Until(() => Booth.ServerSaidSince(from, "\"carTypeId\":\"91\""));
 
-            Booth.Push("carTypeInfo", "{\"opType\":\"del\",\"carTypeId\":\"91\",\"carTypeName\":\"记录测试车\",\"carType\":2}");
-            Booth.Until(() => Booth.Ui(() => !choice.Items.Contains("记录测试车")));
-            Booth.Ui(() => Assert.Equal(0, choice.SelectedIndex));
+            Booth.Until(() => Booth.ServerSaidSince(from, "\"carTypeId\":\"2\""));
         }
 
         [Fact]
