@@ -1936,10 +1936,8 @@ namespace CyriNex
     /// 获取岗亭信息
     /// </summary>
     [Serializable]
-    public class WatchhouseUploadJSon
+    public class WatchhouseUploadJSon : LocalMessageJSon
     {
-        public string mac = "";
-        public string code = "";
     }
 
     /// <summary>
@@ -1996,20 +1994,9 @@ namespace CyriNex
     /// 平台下发的岗亭设置（synchPavilioInfo）。opType："" 设置，"edit" 修改，"del" 删除（opMsg 为提示内容）
     /// </summary>
     [Serializable]
-    public class ReceiveSettingMessageJSon
+    public class ReceiveSettingMessageJSon : ReceiveSettingManageJSon
     {
-        public string opType = "";
         public string opMsg = "";
-        public string pavilioId = "";
-        public string pavilioName = "";
-        /// <summary>
-        /// 以下三项为数字文本
-        /// </summary>
-        public string tempCarFree = "0";
-        public string replacement = "0";
-        public string manualRelease = "0";
-        public string parkingAreaId = "";
-        public string parkingAreaName = "";
         /// <summary>
         /// 区域总车位数
         /// </summary>
@@ -2033,6 +2020,9 @@ namespace CyriNex
         public string opType = "";
         public string pavilioId = "";
         public string pavilioName = "";
+        /// <summary>
+        /// 以下三项为数字文本
+        /// </summary>
         public string tempCarFree = "0";
         public string replacement = "0";
         public string manualRelease = "0";
@@ -2188,38 +2178,8 @@ namespace CyriNex
     /// 超时收费（CSInfo overTimeCharge），字段同临时车收费
     /// </summary>
     [Serializable]
-    public class OverTimeChargeJSon
+    public class OverTimeChargeJSon : TempCarChargeJSon
     {
-        public Int64 recordinTime = 0;
-        public Int64 recordoutTime = 0;
-        public double amountDiscount = 0;
-        public double amountReceiveble = 0;
-        public double amountReceivable = 0;
-        public Int64 lastTime = 0;
-        public double haveFees = 0;
-        public Int16 payMethod = 0;
-        public Int16 isFree = 0;
-        public Int16 isReplacement = 0;
-        public string msgType = "";
-        public string pavilioIP = "";
-        public string license = "";
-        public string carTypeId = "";
-        public string carTypeName = "";
-        public string authorizeId = "";
-        public string _event = "";
-        public string state = "";
-        public string parkingMeterId = "";
-        public string releaseReasonId = "";
-        public string photoPath = "";
-        public string ipAddress = "";
-        public string pavilioName = "";
-        public string areaName = "";
-        public string _operator = "";
-        public bool isDiscount = false;
-        public bool isManual = false;
-        public bool isDialog = false;
-        public string parkingTime = "";
-        public string parkChannelId = "";
     }
 
     /// <summary>

@@ -829,7 +829,7 @@ namespace CyriNex
         }
 
         /// <summary>
-        /// 临时车出场收费（tempCarCharge）
+        /// 临时车出场收费（tempCarCharge），超时收费（overTimeCharge）同
         /// </summary>
         public void MonthPartOutCarMessage(TempCarChargeJSon tempCar)
         {
@@ -837,23 +837,6 @@ namespace CyriNex
             {
                 double receivable = tempCar.amountReceivable != 0 ? tempCar.amountReceivable : tempCar.amountReceiveble;
                 ShowCharge(tempCar.license, tempCar.carTypeId, tempCar.carTypeName, tempCar.recordinTime, tempCar.recordoutTime, receivable, tempCar.amountDiscount, tempCar.haveFees, tempCar.lastTime, tempCar.parkingMeterId, tempCar.photoPath, tempCar.ipAddress, tempCar.isDiscount, tempCar._event);
-            }
-            catch (Exception ex)
-            {
-                NoteOperation.WriteNote("异常", "问题说明：" + ex.Message, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, NoteOperation.LineNum);
-                AllWebSocketFunctions.ExceNoteUpLoad_JSon(new ExceptionNoteVO("问题说明:" + MethodBase.GetCurrentMethod().DeclaringType.Name + ex.Message), MethodBase.GetCurrentMethod().DeclaringType.Name);
-            }
-        }
-
-        /// <summary>
-        /// 超时收费（overTimeCharge）
-        /// </summary>
-        public void MonthPartOutCarMessage(OverTimeChargeJSon overTime)
-        {
-            try
-            {
-                double receivable = overTime.amountReceivable != 0 ? overTime.amountReceivable : overTime.amountReceiveble;
-                ShowCharge(overTime.license, overTime.carTypeId, overTime.carTypeName, overTime.recordinTime, overTime.recordoutTime, receivable, overTime.amountDiscount, overTime.haveFees, overTime.lastTime, overTime.parkingMeterId, overTime.photoPath, overTime.ipAddress, overTime.isDiscount, overTime._event);
             }
             catch (Exception ex)
             {
