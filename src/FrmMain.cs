@@ -184,6 +184,7 @@ namespace CyriNex
                 Globalization();                        //设置窗口国际化
 
                 this.ucMenu.btnView_Click(null, null);      //默认监控页
+                AllWebSocketFunctions.getTruckSpace_JSon(StaticHelper.m_Watchhouse, MethodBase.GetCurrentMethod().DeclaringType.Name);     //剩余车位
                 this.timeWaitCar.Start();
 
                 // The overlays are created last. tmState is already running, but a WinForms timer
@@ -732,6 +733,7 @@ namespace CyriNex
 
                         this.ucSettings.Size = size;
                         this.ucSettings.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right));
+                        this.ucSettings.LoadData();
                         if (this.pnlMain.Controls.Count == 0)
                         {
                             this.ucSettings.Location = new System.Drawing.Point(0, 0);

@@ -265,7 +265,8 @@ namespace CyriNex
                 column.Width = 100;
                 lv.Columns.Add(column);
             }
-            StaticHelper.SetListView(lv);
+            if (lv.Width > 0)
+                StaticHelper.SetListView(lv);
         }
 
         /// <summary>

@@ -247,7 +247,6 @@ namespace CyriNex
                     foreach (UCView view in lstMonitorView)
                         ConnectDevice(view);
                 }
-                ucLayoutMain.Location = new Point(pnlMonitor.Width - ucLayoutMain.Width - 10, 10);
                 ucLayoutMain.BringToFront();
                 LoadCarType();
                 LoadShopDiscount();
@@ -274,6 +273,7 @@ namespace CyriNex
             {
                 m_Rows = rows;
                 m_Cols = cols;
+                ucLayoutMain.Location = new Point(pnlMonitor.Width - ucLayoutMain.Width - 10, 10);
                 if (lstMonitorView == null || rows <= 0 || cols <= 0)
                     return;
                 int w = pnlMonitor.ClientSize.Width / cols;
@@ -1211,6 +1211,7 @@ namespace CyriNex
         private void cmbDiscount_SelectionChangeCommitted(object sender, EventArgs e)
         {
             int index = cmbDiscount.SelectedIndex - 1;
+            bool leaveTime = m_Ticket != null && m_LstShopDiscount.Exists(d => d.Value.discountId == m_Ticket.discountStrategyId && (int)d.Value.discountType == 2);
             m_ShopDiscount = 0;
             m_Ticket = null;
             if (index >= 0 && index < m_LstShopDiscount.Count)
@@ -1224,10 +1225,16 @@ namespace CyriNex
                 double value;
                 double.TryParse(discount.content, out value);
                 if ((int)discount.discountType == 2)
+                {
                     SendFreeTime((int)value);
+                    leaveTime = false;
+                }
                 else
                     m_ShopDiscount = value;
             }
+            // 离开优惠时间：按免费时长框重算，不含该优惠
+            if (leaveTime)
+                SendFreeTime((int)numFreeTime.Value);
             ShowMoney();
         }
 

@@ -41,18 +41,6 @@ namespace CyriNex
         }
 
         /// <summary>
-        /// 每次显示页面时刷新
-        /// </summary>
-        protected override void OnParentChanged(EventArgs e)
-        {
-            base.OnParentChanged(e);
-            if (this.Parent != null)
-            {
-                LoadData();
-            }
-        }
-
-        /// <summary>
         /// 界面多语言
         /// </summary>
         public void Globalization()
@@ -74,9 +62,9 @@ namespace CyriNex
         }
 
         /// <summary>
-        /// 岗亭信息与相机列表
+        /// 岗亭信息与相机列表（每次显示页面时刷新）
         /// </summary>
-        private void LoadData()
+        public void LoadData()
         {
             try
             {

@@ -688,7 +688,7 @@ namespace ParkingServer
                 return;
             }
             double receivable = D(o, "receivableAmount") > 0 ? D(o, "receivableAmount") : fee;
-            double discount = D(o, "discountAmount") + D(o, "amountDiscount");
+            double discount = D(o, "discountAmount") > 0 ? D(o, "discountAmount") : D(o, "amountDiscount");
             double taken = D(o, "receiveAmount") > 0 ? D(o, "receiveAmount") : Math.Max(0, receivable - discount);
             Close(r, outTime, ip, p?.Photo ?? "", receivable, discount, taken, "");
         }

@@ -20,14 +20,19 @@ namespace CyriNex.Tests
             Booth.Until(() => Booth.ServerSaidSince(from, "on site: ") && Booth.ServerSaidSince(from, " " + plate + " "));
         }
 
-        /// <summary>A car read at the exit camera; the charge the platform answers is taken (F6).</summary>
-        public static double Leave(string plate)
+        /// <summary>A car read at the exit camera; the charge the platform answers is taken (F6), with the shop discount of that choice.</summary>
+        public static double Leave(string plate, int discount = 0)
         {
             int from = Booth.ServerLineCount;
             Booth.PlateRead("127.0.0.3", plate);
             Booth.Until(() => Booth.ServerSaidSince(from, "tempCarCharge") && Booth.Ui(() => Booth.Field<bool>(StaticHelper.m_FrmMain.ucMainView, "m_HasCharge")));
             double amount = Booth.Ui(() => Booth.Field<double>(StaticHelper.m_FrmMain.ucMainView, "m_Receivable"));
-            Booth.Ui(() => StaticHelper.m_FrmMain.ucMainView.btnSure_Click(null, EventArgs.Empty));
+            Booth.Ui(() =>
+            {
+                Booth.Field<ComboBox>(StaticHelper.m_FrmMain.ucMainView, "cmbDiscount").SelectedIndex = discount;
+                Booth.Call(StaticHelper.m_FrmMain.ucMainView, "cmbDiscount_SelectionChangeCommitted", null, EventArgs.Empty);
+                StaticHelper.m_FrmMain.ucMainView.btnSure_Click(null, EventArgs.Empty);
+            });
             Booth.Until(() => Booth.ServerSaidSince(from, "left: ") && Booth.ServerSaidSince(from, " " + plate + " out"));
             return amount;
         }
@@ -60,6 +65,7 @@ namespace CyriNex.Tests
         public void A_PaidExitIsListedUnderCarsOutAndItsAmountInTheTakings()
         {
             Booth.LoggedIn();
+            Booth.Ui(() => Booth.Field<Label>(Page, "lblTurnoverInfo").Text = "");   // shown before: wait for this opening's answer
             Cars.Menu("btnFeeChargeManage");
             Booth.Until(() => Text(Page, "lblTurnoverInfo") != "");
             double before = double.Parse(Text(Page, "lblTurnoverInfo"));
@@ -67,7 +73,7 @@ namespace CyriNex.Tests
             Cars.Enter("京N10001");
             Cars.Enter("京N10002");
             Booth.ServerCommand("backdate 京N10002 130");
-            double amount = Cars.Leave("京N10002");
+            double amount = Cars.Leave("京N10002", 1);   // 超市 - 减免5元
             Assert.Equal(10, amount);
             Cars.Menu("btnFeeChargeManage");
 
@@ -75,8 +81,9 @@ namespace CyriNex.Tests
             Booth.Until(() => Cars.Plates(lvOut).Contains("京N10002") && Cars.Plates(lvIn).Contains("京N10001"));
             Assert.DoesNotContain("京N10002", Cars.Plates(lvIn));
             Assert.DoesNotContain("京N10001", Cars.Plates(lvOut));
-            Booth.Until(() => double.Parse(Text(Page, "lblTurnoverInfo")) == before + amount);
-            Booth.Ui(() => Assert.Equal(amount.ToString("0.00"), lvOut.Items.Cast<ListViewItem>().First(i => i.Text == "京N10002").SubItems[7].Text));
+            Booth.Until(() => double.Parse(Text(Page, "lblTurnoverInfo")) == before + amount - 5);
+            Booth.Ui(() => Assert.Equal((amount - 5).ToString("0.00"), lvOut.Items.Cast<ListViewItem>().First(i => i.Text == "京N10002").SubItems[7].Text));
+            Booth.Ui(() => Assert.Equal("5.00", lvOut.Items.Cast<ListViewItem>().First(i => i.Text == "京N10002").SubItems[5].Text));
         }
 
         [Fact]

@@ -50,6 +50,9 @@ namespace CyriNex.Tests
             Booth.LoggedIn();
             const string plate = "京F20001";
             double before = Takings();
+            Booth.Push("shopInfo", "{\"opType\":\"add\",\"shopId\":\"S3\",\"shopName\":\"影院\",\"discount\":[{\"discountId\":\"S3D1\",\"discountName\":\"优惠1小时\",\"discountType\":\"E_DiscountTime\",\"content\":\"60\"}]}");
+            ComboBox discount = Booth.Field<ComboBox>(View, "cmbDiscount");
+            Booth.Until(() => Booth.Ui(() => discount.Items.Contains("影院 - 优惠1小时")));
             int start = Booth.ServerLineCount;
 
             // 3 h 30 min: 15 free minutes, then 4 started hours at 5
@@ -59,6 +62,12 @@ namespace CyriNex.Tests
             Assert.Equal("20.00", OutLabel("lblReceivableInfo").Substring(0, 5));
             Assert.Equal("20.00", OutLabel("lblActualMoneyInfo").Substring(0, 5));
             Assert.StartsWith("3", OutLabel("lblParkingTimeInfo"));
+            // an hour's time discount is recomputed by the platform, and given back when it is left
+            foreach (int choice in new[] { discount.Items.IndexOf("影院 - 优惠1小时"), 0 })
+            {
+                Booth.Ui(() => { discount.SelectedIndex = choice; Booth.Call(View, "cmbDiscount_SelectionChangeCommitted", null, EventArgs.Empty); });
+                Booth.Until(() => OutLabel("lblActualMoneyInfo").StartsWith(choice == 0 ? "20.00" : "15.00"));
+            }
             int from = Booth.ServerLineCount;
             EntryTests.Key(Keys.F6);
 

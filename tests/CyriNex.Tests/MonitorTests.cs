@@ -75,6 +75,10 @@ namespace CyriNex.Tests
                 Assert.Equal(StaticHelper.m_Devices, View.lstMonitorView.Select(v => (LoginDeviceVO)v.Tag));
                 Assert.True(View.lstMonitorView.All(v => v.Visible));
                 Assert.Same(View, Booth.Field<UserControl>(StaticHelper.m_FrmMain, "curControl"));
+                // the layout icon stays on the page when the window changes size
+                StaticHelper.m_FrmMain.Width -= 200;
+                Assert.InRange(Booth.Field<UCLayoutMain>(View, "ucLayoutMain").Right, 1, Booth.Field<Panel>(View, "pnlMonitor").ClientSize.Width);
+                StaticHelper.m_FrmMain.Width += 200;
             });
         }
 
@@ -128,6 +132,8 @@ namespace CyriNex.Tests
         {
             Booth.LoggedIn();
             FrmMain main = StaticHelper.m_FrmMain;
+            // asked of the platform when the main window opened: no car on site yet
+            Assert.Contains("【150/200】", Booth.Ui(() => main.lblSurplusPort.Text));
             Booth.Push("parkingLot", "{\"parkingAreaId\":\"B99\",\"count\":55,\"parkingLot\":300}");
             Booth.Push("parkingLot", "{\"parkingAreaId\":\"A01\",\"count\":77,\"parkingLot\":200}");
 

@@ -32,14 +32,15 @@ namespace CyriNex.Tests
             Cars.Leave("京N20001");
             Cars.Enter("京N20002");
             Cars.Leave("京N20002");
-            Cars.Menu("btnInOutNote");
             int from = Booth.ServerLineCount;
+            Cars.Menu("btnInOutNote");
 
             SearchLeft("京N20001");
 
             Booth.Until(() => Cars.Plates(List).Contains("京N20001"));
             Assert.All(Cars.Plates(List), p => Assert.Equal("京N20001", p));
             Assert.True(Booth.ServerSaidSince(from, "\"funcId\":\"getPagerCheckoutData\""));
+            Assert.False(Booth.ServerSaidSince(from, "exceNoteUpLoad"));
         }
 
         [Fact]
@@ -131,6 +132,10 @@ namespace CyriNex.Tests
                 Assert.Contains("东门入口", rows);
                 Assert.Contains("127.0.0.3", rows);
             });
+            Booth.Push("parkingLot", "{\"parkingAreaId\":\"A01\",\"count\":88,\"parkingLot\":200}");
+            Booth.Until(() => Booth.Ui(() => StaticHelper.m_FrmMain.lblSurplusPort.Text.Contains("88/200")));
+            Cars.Menu("btnSetting");
+            Booth.Ui(() => Assert.Equal("88/200", Booth.Field<Label>(page, "lblSurplusPortInfo").Text));
             Booth.Ui(() => Booth.Field<Button>(StaticHelper.m_FrmMain.ucMenu, "btnView").PerformClick());
         }
     }
