@@ -579,6 +579,7 @@ namespace CyriNex
             using (MemoryStream ms = new MemoryStream())
             {
                 bitmap.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
+                File.WriteAllBytes(sFile, ms.ToArray());
             }
 
             bitmap.Dispose();

@@ -557,7 +557,11 @@ namespace CyriNex
                     System.Threading.Thread.Sleep(100);
                     continue;
                 }
-                dev.isUse = true;
+                lock (dev)
+                {
+                    if (dev.isUse) continue;
+                    dev.isUse = true;
+                }
 
                 //获取时间
                 DateTime tTime = StaticHelper.getCurTime();
@@ -629,7 +633,11 @@ namespace CyriNex
                     System.Threading.Thread.Sleep(1000);
                     continue;
                 }
-                dev.isUse = true;
+                lock (dev)
+                {
+                    if (dev.isUse) continue;
+                    dev.isUse = true;
+                }
 
                 int nRet = -1;
                 int LogNum = 10000; //最大缓存记录数量
@@ -791,7 +799,11 @@ namespace CyriNex
                     System.Threading.Thread.Sleep(1000);
                     continue;
                 }
-                dev.isUse = true;
+                lock (dev)
+                {
+                    if (dev.isUse) continue;
+                    dev.isUse = true;
+                }
 
                 int nRet = -1;
                 int LogNum = 10000; //最大缓存记录数量

@@ -451,6 +451,12 @@ namespace CyriNex
         {
             try
             {
+                // The multimedia timer ticks on a worker thread; the page is moved on the UI thread.
+                if (InvokeRequired)
+                {
+                    BeginInvoke(new EventHandler(timer_Tick), sender, e);
+                    return;
+                }
                 // Each 20 ms tick lifts the current page by 150 px and clamps it at Y = 0. Pages
                 // are added at (0, 0), so the first tick already reaches the clamp.
                 int mY = curControl.Location.Y - 150;

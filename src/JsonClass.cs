@@ -273,9 +273,7 @@ namespace CyriNex
                             int rulecont = 0;
                             while (mCont < rules.Length)
                             {
-                                // Each rule ID is parsed as a Byte, so values above 255 throw
-                                // OverflowException even though the array holds UInt32.
-                                rule.GenChargeRuleIDs[rulecont++] = Byte.Parse(rules[mCont++]);
+                                rule.GenChargeRuleIDs[rulecont++] = UInt32.Parse(rules[mCont++]);
                             }
                             return rule;
                         }

@@ -90,6 +90,7 @@ namespace CyriNex
             System.Drawing.Drawing2D.GraphicsPath FormPath = new System.Drawing.Drawing2D.GraphicsPath();
             FormPath.AddEllipse(new System.Drawing.Rectangle(0, 0, this.Width, this.Height));
             this.Region = new System.Drawing.Region(FormPath);
+            FormPath.Dispose();
             this.toolTip1.SetToolTip(this, StaticHelper.GetText("rightKeyLayout"));
 
 		}

@@ -313,7 +313,7 @@ namespace CyriNex
                 int oldWC_X = pnlMax.Width;
                 int oldHC_Y = pnlMax.Height;
 
-                double newRWC_X = Convert.ToDouble(oldWC_X) / (Math.Abs(downRight_X - moveRight_X));
+                double newRWC_X = Convert.ToDouble(this.Width) / (Math.Abs(downRight_X - moveRight_X));
                 double sumRatio_X = sumRatios_X * newRWC_X;
                 if (sumRatio_X > maxRatio)
                 {
@@ -325,7 +325,7 @@ namespace CyriNex
                     sumRatios_X = sumRatio_X;
                 }
 
-                double newRHC_Y = Convert.ToDouble(oldHC_Y) / Math.Abs(downRight_Y - moveRight_Y);
+                double newRHC_Y = Convert.ToDouble(this.Height) / Math.Abs(downRight_Y - moveRight_Y);
                 double sumRatio_Y = sumRatios_Y * newRHC_Y;
                 if (sumRatio_Y > maxRatio)
                 {
@@ -425,6 +425,8 @@ namespace CyriNex
                     g.DrawLine(pen, moveRight_X, downRight_Y, moveRight_X, moveRight_Y);
                     g.DrawLine(pen, moveRight_X, moveRight_Y, downRight_X, moveRight_Y);
                     g.DrawLine(pen, downRight_X, moveRight_Y, downRight_X, downRight_Y);
+                    g.Dispose();
+                    pen.Dispose();
                 }
             }
             catch (Exception ex)
@@ -444,7 +446,7 @@ namespace CyriNex
                 int oldWC_X = pnlMax.Width;
                 int oldHC_Y = pnlMax.Height;
 
-                double newRWC_X = Convert.ToDouble(oldWC_X) / (Math.Abs(downRight_X - moveRight_X));
+                double newRWC_X = Convert.ToDouble(this.Width) / (Math.Abs(downRight_X - moveRight_X));
                 double old_XRatio = sumRatios_X;
                 double sumRatio_X = sumRatios_X * newRWC_X;
                 if (sumRatio_X > maxRatio)
@@ -457,7 +459,7 @@ namespace CyriNex
                     old_XRatio = sumRatio_X;
                 }
 
-                double newRHC_Y = Convert.ToDouble(oldHC_Y) / Math.Abs(downRight_Y - moveRight_Y);
+                double newRHC_Y = Convert.ToDouble(this.Height) / Math.Abs(downRight_Y - moveRight_Y);
                 double old_YRatio = sumRatios_Y;
                 double sumRatio_Y = sumRatios_Y * newRHC_Y;
                 if (sumRatio_Y > maxRatio)

@@ -149,14 +149,14 @@ namespace CyriNex
                 for (int j = 0; j < columns.Length; j++)
                 {
                     // A column with no matching property shows placeholder text instead of
-                    // throwing; a null property value still throws on ToString below.
+                    // throwing; a null property value shows as empty text.
                     if (t.GetProperty(columns[j]) == null)
                     {
                         vs[j] = "数据绑定异常";
                     }
                     else
                     {
-                        vs[j] = t.GetProperty(columns[j]).GetValue(obj, null).ToString();
+                        vs[j] = Convert.ToString(t.GetProperty(columns[j]).GetValue(obj, null));
                     }
                 }
                 ListViewItem lvi = new ListViewItem(vs);

@@ -49,7 +49,7 @@ namespace CyriNex
             BitmapRegion.CreateControlRegion(this.picHandOpen, System.Drawing.Color.Transparent);
             BitmapRegion.CreateControlRegion(this.picOpenCloseView, System.Drawing.Color.Transparent);
             toolTip.SetToolTip(this.picHandOpen, StaticHelper.GetText("handOpen"));
-            toolTip.SetToolTip(this.picOpenCloseView, StaticHelper.GetText("OpenView"));
+            toolTip.SetToolTip(this.picOpenCloseView, StaticHelper.GetText("CloseView"));
             // Tag is expected to hold a LoginDeviceVO. Any other non-null type throws on the cast.
             if (this.Tag != null)
             {

@@ -76,6 +76,8 @@ namespace CyriNex.Tests
             Booth.LoggedIn();
             FrmMain main = StaticHelper.m_FrmMain;
             UCMenu menu = main.ucMenu;
+            bool offUiThread = false;
+            InvalidateEventHandler watch = (s, e) => offUiThread |= ((Control)s).InvokeRequired;
             var pages = new (string button, Func<UserControl> page)[]
             {
                 ("btnFeeChargeManage", () => main.ucFeeChargingManager),
@@ -86,6 +88,7 @@ namespace CyriNex.Tests
             };
             foreach (var p in pages)
             {
+                p.page().Invalidated += watch;
                 Booth.Ui(() =>
                 {
                     Button b = Booth.Field<Button>(menu, p.button);
@@ -94,6 +97,10 @@ namespace CyriNex.Tests
                 });
                 Booth.Ui(() => Assert.Same(p.page(), Booth.Field<UserControl>(main, "curControl")));
             }
+            System.Threading.Thread.Sleep(500);
+            foreach (var p in pages) p.page().Invalidated -= watch;
+            // Each page slides in on the UI thread, not on the slide timer's own.
+            Assert.False(offUiThread);
         }
     }
 }

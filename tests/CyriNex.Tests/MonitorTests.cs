@@ -117,6 +117,16 @@ namespace CyriNex.Tests
                 Assert.NotEqual(-1, main.ucMaxView.playHandel);
                 Assert.False(Booth.Field<Panel>(main, "pnlBack").Enabled);
 
+                // Two drag-selects of the top-left quarter (in the picture's own coordinates): each doubles the view.
+                UCMaxView max = main.ucMaxView;
+                for (int round = 0; round < 2; round++)
+                {
+                    foreach (var f in new[] { ("downRight_X", 0), ("downRight_Y", 0), ("moveRight_X", max.Width / 2), ("moveRight_Y", max.Height / 2) })
+                        typeof(UCMaxView).GetField(f.Item1, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(max, f.Item2);
+                    Booth.Call(max, "AmplificationView");
+                }
+                Assert.InRange(Booth.Field<PictureBox>(max, "pnlMax").Width / (double)max.Width, 3.9, 4.1);
+
                 Press(Keys.Escape);
                 Assert.False(main.ucMaxView.Visible);
                 Assert.True(Booth.Field<Panel>(main, "pnlBack").Enabled);

@@ -84,6 +84,12 @@ namespace CyriNex.Tests
             string[] second = Cars.Plates(List);
             Assert.NotEmpty(second);
             Assert.Empty(second.Intersect(first));
+
+            // A page whose record has a field the platform left null still shows its rows.
+            BaseReceiveJSon page = FilesHelper.JsonHelper.DeserializeJsonToObject<BaseReceiveJSon>("{\"funcId\":\"pagerOnSiteVehicle\",\"ret\":\"1\",\"msgId\":\"UCInOutNoteManage_1\","
+                + "\"data\":{\"page\":0,\"size\":" + size + ",\"total\":1,\"data\":[{\"carNumber\":\"京N39999\",\"carTypeName\":null}]}}");
+            Booth.Ui(() => AllWebSocketFunctions.DisposeResData(page));
+            Assert.Equal(new[] { "京N39999" }, Cars.Plates(List));
         }
 
         [Fact]
