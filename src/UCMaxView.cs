@@ -443,9 +443,6 @@ namespace CyriNex
         {
             try
             {
-                int oldWC_X = pnlMax.Width;
-                int oldHC_Y = pnlMax.Height;
-
                 double newRWC_X = Convert.ToDouble(this.Width) / (Math.Abs(downRight_X - moveRight_X));
                 double old_XRatio = sumRatios_X;
                 double sumRatio_X = sumRatios_X * newRWC_X;
