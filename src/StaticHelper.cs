@@ -19,27 +19,27 @@ namespace CyriNex
     public const int m_SearchWaiting = 3;
     public static string SoftPath = AppDomain.CurrentDomain.BaseDirectory;
     public static E_Nation m_Nation = E_Nation.en_Chinese;
-    public static ManagerVO m_Manager = (ManagerVO) null;
+    public static ManagerVO m_Manager = null;
     public static List<ManagerVO> m_OldLstManager = new List<ManagerVO>();
     public static DateTime m_StartRunTime = DateTime.MinValue;
     public static int m_DeviceLinkState = -1;
     public static int m_ClientServerLinkState = -1;
     public static E_PIC_TYPE e_PicType = E_PIC_TYPE.PIC_TYPE_JPG;
     public static string m_CompanyName = "公司名称";
-    public static WatchhouseVO m_Watchhouse = (WatchhouseVO) null;
+    public static WatchhouseVO m_Watchhouse = null;
     public static int loginIndex = 0;
     public static List<LoginDeviceVO> m_Devices = new List<LoginDeviceVO>();
     public static List<HandMessageVO> m_HandMessages = new List<HandMessageVO>();
     public static List<CarTypeVO> m_CarTypes = new List<CarTypeVO>();
     public static List<CarTypeVO> m_AllCarTypes = new List<CarTypeVO>();
     public static ReturnJSon m_Regedit = (ReturnJSon) null;
-    public static InPartVO m_CurInPart = (InPartVO) null;
+    public static InPartVO m_CurInPart = null;
     public static List<InPartVO> m_WaitInParts = new List<InPartVO>();
-    public static OutPartVO m_CurOutPart = (OutPartVO) null;
+    public static OutPartVO m_CurOutPart = null;
     public static List<OutPartVO> m_WaitOutParts = new List<OutPartVO>();
     public static int m_ViewButtonWidth = 40;
     public static int m_moveWidth = 50;
-    public static UCInPartSearchCar m_FrmInPartSearchCar = (UCInPartSearchCar) null;
+    public static UCInPartSearchCar m_FrmInPartSearchCar = null;
     public static DateTime returnSocketLinkStateTime = DateTime.MinValue;
     public static FrmMain m_FrmMain;
     public static FrmAbout m_FrmAbout;
@@ -56,15 +56,15 @@ namespace CyriNex
     public static bool isRegedit = false;
     public static DateTime serverTime = DateTime.MinValue;
     public static long timeDifference = 0;
-    public static MmTimer playerTimer = (MmTimer) null;
+    public static MmTimer playerTimer = null;
     /// <summary>
     /// Counted in timer ticks of one second; see playerTimer_Tick.
     /// </summary>
     public static long m_SynchronizationTime = 0;
     public static List<InOutCarMessageVO> lstInCars = new List<InOutCarMessageVO>();
     public static List<InOutCarMessageVO> lstOutCars = new List<InOutCarMessageVO>();
-    public static Color rowBackColor1 = Color.FromArgb(200, (int) byte.MaxValue, (int) byte.MaxValue);
-    public static Color rowBackColor2 = Color.FromArgb((int) byte.MaxValue, (int) byte.MaxValue, (int) byte.MaxValue);
+    public static Color rowBackColor1 = Color.FromArgb(200, byte.MaxValue, byte.MaxValue);
+    public static Color rowBackColor2 = Color.FromArgb(byte.MaxValue, byte.MaxValue, byte.MaxValue);
     public static int itemHeigth = 24;
     /// <summary>
     /// Set to false once shutdown begins; ShowException loops check it.
@@ -94,7 +94,6 @@ namespace CyriNex
     {
       try
       {
-        string str = "";
         // Picks the resource set for the current language. An unlisted language returns an empty
         // string, and GetString gives null for a missing key.
         switch (StaticHelper.m_Nation)
@@ -118,7 +117,7 @@ namespace CyriNex
           case E_Nation.en_TraditionalChinese:
             return StaticHelper.rm_TW.GetString(key);
           default:
-            return str;
+            return "";
         }
       }
       catch (Exception ex)
@@ -135,25 +134,22 @@ namespace CyriNex
       {
         // An end at or before the begin shows as zero seconds rather than a negative span.
         if (endTime.Ticks <= beginTime.Ticks)
-          return string.Format(StaticHelper.GetText("seconds"), (object) 0);
-        string str = "";
+          return string.Format(StaticHelper.GetText("seconds"), 0);
         TimeSpan timeSpan = endTime - beginTime;
-        int num1 = timeSpan.Days;
-        int num2 = timeSpan.Hours;
-        int num3 = timeSpan.Minutes;
-        int num4 = timeSpan.Seconds;
+        int days = timeSpan.Days;
+        int hours = timeSpan.Hours;
+        int minutes = timeSpan.Minutes;
+        int seconds = timeSpan.Seconds;
         // The largest non-zero unit picks the format. 1 d 2 h 3 min 4 s uses the four-part text,
         // and 0 d 0 h 5 min 6 s uses minutes and seconds. Spans beyond a month still count in
         // days.
-        if (!num1.Equals(0))
-          str = string.Format(StaticHelper.GetText("days_hours_minutes_seconds"), (object) num1, (object) num2, (object) num3, (object) num4);
-        else if (!num2.Equals(0))
-          str = string.Format(StaticHelper.GetText("hours_minutes_seconds"), (object) num2, (object) num3, (object) num4);
-        else if (!num3.Equals(0))
-          str = string.Format(StaticHelper.GetText("minutes_seconds"), (object) num3, (object) num4);
-        else
-          str = string.Format(StaticHelper.GetText("seconds"), (object) num4);
-        return str;
+        if (!days.Equals(0))
+          return string.Format(StaticHelper.GetText("days_hours_minutes_seconds"), days, hours, minutes, seconds);
+        if (!hours.Equals(0))
+          return string.Format(StaticHelper.GetText("hours_minutes_seconds"), hours, minutes, seconds);
+        if (!minutes.Equals(0))
+          return string.Format(StaticHelper.GetText("minutes_seconds"), minutes, seconds);
+        return string.Format(StaticHelper.GetText("seconds"), seconds);
       }
       catch (Exception ex)
       {
@@ -188,7 +184,7 @@ namespace CyriNex
       {
         // Milliseconds counted from 1970-01-01 08:00 give UTC+8 wall time directly. 0 gives 08:00
         // that day and 3600000 gives 09:00.
-        return new DateTime(1970, 1, 1, 8, 0, 0).AddMilliseconds((double) javaTime);
+        return new DateTime(1970, 1, 1, 8, 0, 0).AddMilliseconds(javaTime);
       }
       catch (Exception ex)
       {
@@ -217,7 +213,6 @@ namespace CyriNex
 
     public static bool SyncServerTime(DateTime currentTime)
     {
-      bool flag = false;
       try
       {
         StaticHelper.serverTime = currentTime;
@@ -239,30 +234,28 @@ namespace CyriNex
           if (device.m_LineState)
             DeviceOperation.SetSysTime(device);
         }
-        flag = true;
+        return true;
       }
       catch (Exception ex)
       {
         NoteOperation.WriteNote("异常", "问题说明：" + ex.Message, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, NoteOperation.LineNum);
         AllWebSocketFunctions.ExceNoteUpLoad_JSon(new ExceptionNoteVO("问题说明:" + MethodBase.GetCurrentMethod().DeclaringType.Name + ex.Message), MethodBase.GetCurrentMethod().DeclaringType.Name);
-        flag = false;
+        return false;
       }
-      return flag;
     }
 
     public static bool SyncTime(DateTime currentTime)
     {
-      bool flag = false;
       try
       {
         StaticHelper.SystemTime lpSystemTime = new StaticHelper.SystemTime();
-        lpSystemTime.wYear = Convert.ToUInt16((object) currentTime.Year);
-        lpSystemTime.wMonth = Convert.ToUInt16((object) currentTime.Month);
-        lpSystemTime.wDay = Convert.ToUInt16((object) currentTime.Day);
-        lpSystemTime.wDayOfWeek = Convert.ToUInt16((object) currentTime.DayOfWeek);
-        lpSystemTime.wMinute = Convert.ToUInt16((object) currentTime.Minute);
-        lpSystemTime.wSecond = Convert.ToUInt16((object) currentTime.Second);
-        lpSystemTime.wMiliseconds = Convert.ToUInt16((object) currentTime.Millisecond);
+        lpSystemTime.wYear = Convert.ToUInt16(currentTime.Year);
+        lpSystemTime.wMonth = Convert.ToUInt16(currentTime.Month);
+        lpSystemTime.wDay = Convert.ToUInt16(currentTime.Day);
+        lpSystemTime.wDayOfWeek = Convert.ToUInt16(currentTime.DayOfWeek);
+        lpSystemTime.wMinute = Convert.ToUInt16(currentTime.Minute);
+        lpSystemTime.wSecond = Convert.ToUInt16(currentTime.Second);
+        lpSystemTime.wMiliseconds = Convert.ToUInt16(currentTime.Millisecond);
         // SetSystemTime takes UTC, so eight hours are taken off to treat currentTime as UTC+8 wall
         // time. When that goes below zero the date moves back one day, so 03:30 local becomes
         // 19:30 on the previous day.
@@ -271,27 +264,26 @@ namespace CyriNex
         {
           hour += 24;
           DateTime previousDay = currentTime.AddDays(-1.0);
-          lpSystemTime.wYear = Convert.ToUInt16((object) previousDay.Year);
-          lpSystemTime.wMonth = Convert.ToUInt16((object) previousDay.Month);
-          lpSystemTime.wDay = Convert.ToUInt16((object) previousDay.Day);
-          lpSystemTime.wDayOfWeek = Convert.ToUInt16((object) previousDay.DayOfWeek);
+          lpSystemTime.wYear = Convert.ToUInt16(previousDay.Year);
+          lpSystemTime.wMonth = Convert.ToUInt16(previousDay.Month);
+          lpSystemTime.wDay = Convert.ToUInt16(previousDay.Day);
+          lpSystemTime.wDayOfWeek = Convert.ToUInt16(previousDay.DayOfWeek);
         }
         else
         {
-          lpSystemTime.wDay = Convert.ToUInt16((object) currentTime.Day);
-          lpSystemTime.wDayOfWeek = Convert.ToUInt16((object) currentTime.DayOfWeek);
+          lpSystemTime.wDay = Convert.ToUInt16(currentTime.Day);
+          lpSystemTime.wDayOfWeek = Convert.ToUInt16(currentTime.DayOfWeek);
         }
-        lpSystemTime.wHour = Convert.ToUInt16((object) hour);
+        lpSystemTime.wHour = Convert.ToUInt16(hour);
         StaticHelper.SetSystemTime(ref lpSystemTime);
-        flag = true;
+        return true;
       }
       catch (Exception ex)
       {
         NoteOperation.WriteNote("异常", "问题说明：" + ex.Message, MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, NoteOperation.LineNum);
         AllWebSocketFunctions.ExceNoteUpLoad_JSon(new ExceptionNoteVO("问题说明:" + MethodBase.GetCurrentMethod().DeclaringType.Name + ex.Message), MethodBase.GetCurrentMethod().DeclaringType.Name);
-        flag = false;
+        return false;
       }
-      return flag;
     }
 
     public static string CheckType(E_EventType eventType)
@@ -402,9 +394,9 @@ namespace CyriNex
         // 8 (1+1+5+1). IgnoreCase lets lowercase letters pass.
         if (string.IsNullOrEmpty(carNum) || carNum.Length < 7 || carNum.Length > 8)
           return false;
-        bool flag1 = new Regex("^[京津沪渝冀豫云辽黑湘皖鲁新苏浙赣鄂桂甘晋蒙陕吉闽贵粤青藏川宁琼使领A-Z]{1}[A-Z]{1}[A-Z0-9]{4}[A-Z0-9挂学警港澳]{1}$", RegexOptions.IgnoreCase).IsMatch(carNum);
-        bool flag2 = new Regex("^[京津沪渝冀豫云辽黑湘皖鲁新苏浙赣鄂桂甘晋蒙陕吉闽贵粤青藏川宁琼使领A-Z]{1}[A-Z]{1}[A-Z0-9]{5}[A-Z0-9挂学警港澳]{1}$", RegexOptions.IgnoreCase).IsMatch(carNum);
-        return flag1 | flag2;
+        bool sevenCharacters = new Regex("^[京津沪渝冀豫云辽黑湘皖鲁新苏浙赣鄂桂甘晋蒙陕吉闽贵粤青藏川宁琼使领A-Z]{1}[A-Z]{1}[A-Z0-9]{4}[A-Z0-9挂学警港澳]{1}$", RegexOptions.IgnoreCase).IsMatch(carNum);
+        bool eightCharacters = new Regex("^[京津沪渝冀豫云辽黑湘皖鲁新苏浙赣鄂桂甘晋蒙陕吉闽贵粤青藏川宁琼使领A-Z]{1}[A-Z]{1}[A-Z0-9]{5}[A-Z0-9挂学警港澳]{1}$", RegexOptions.IgnoreCase).IsMatch(carNum);
+        return sevenCharacters | eightCharacters;
       }
       catch (Exception ex)
       {
@@ -418,14 +410,9 @@ namespace CyriNex
     {
       try
       {
-        bool flag = false;
         int result;
         // Accepts 0 to 65535. Null, blank or non-numeric text fails TryParse and returns false.
-        if (int.TryParse(port, out result) && result >= 0 && result <= (int) ushort.MaxValue)
-          flag = true;
-        else
-          flag = false;
-        return flag;
+        return int.TryParse(port, out result) && result >= 0 && result <= ushort.MaxValue;
       }
       catch (Exception ex)
       {
@@ -441,25 +428,25 @@ namespace CyriNex
       {
         if (listView.Columns.Count == 0)
           return;
-        int num = 0;
+        int totalWidth = 0;
         foreach (ColumnHeader column in listView.Columns)
-          num += column.Width;
+          totalWidth += column.Width;
         // Scales every column by the same ratio so their widths fill the list. Columns of 100 and
         // 100 in a 300 px list become 150 each.
-        double num2 = (double) listView.Width * 1.0 / (double) num;
-        int val1 = 0;
+        double ratio = (double) listView.Width / totalWidth;
+        int usedWidth = 0;
         for (int index = 0; index < listView.Columns.Count; ++index)
         {
           if (listView.Columns.Count == index + 1)
           {
             // The last column takes whatever width is left, so rounding never leaves a gap or a
             // scroll bar.
-            listView.Columns[index].Width = listView.Width - val1;
+            listView.Columns[index].Width = listView.Width - usedWidth;
           }
           else
           {
-            listView.Columns[index].Width = Convert.ToInt32((double) listView.Columns[index].Width * num2);
-            val1 += listView.Columns[index].Width;
+            listView.Columns[index].Width = Convert.ToInt32(listView.Columns[index].Width * ratio);
+            usedWidth += listView.Columns[index].Width;
           }
         }
         // A 1 px wide image list is set only because its height fixes the row height at
@@ -589,7 +576,7 @@ namespace CyriNex
       {
         // Falls back to the local clock until a server time has been received.
         if (StaticHelper.playerTimer != null)
-          return StaticHelper.serverTime.Equals(DateTime.MinValue) ? DateTime.Now : StaticHelper.serverTime.AddSeconds((double) StaticHelper.timeDifference);
+          return StaticHelper.serverTime.Equals(DateTime.MinValue) ? DateTime.Now : StaticHelper.serverTime.AddSeconds(StaticHelper.timeDifference);
         return DateTime.Now;
       }
       catch (Exception ex)
@@ -604,7 +591,7 @@ namespace CyriNex
     {
       try
       {
-        Control control1 = conException;
+        Control parent = conException;
         int x = conException.Location.X;
         int y = conException.Location.Y;
         // Starts at conException's own position and adds each parent's Location until obj is
@@ -613,10 +600,10 @@ namespace CyriNex
         Point point = new Point(x, y);
         // The loop also ends once softRunState is false. If obj is never an ancestor, Parent
         // becomes null and the catch ends the call.
-        for (; StaticHelper.softRunState; point.X += control1.Location.X, point.Y += control1.Location.Y)
+        for (; StaticHelper.softRunState; point.X += parent.Location.X, point.Y += parent.Location.Y)
         {
-          control1 = control1.Parent;
-          if (control1.Equals(obj))
+          parent = parent.Parent;
+          if (parent.Equals(obj))
             break;
         }
         // This matches on the direct base type's name, so only classes deriving straight from
@@ -624,7 +611,7 @@ namespace CyriNex
         switch (obj.GetType().BaseType.Name)
         {
           case "Control":
-            Control control4 = (Control) obj;
+            Control control = (Control) obj;
             UCException ucException1 = new UCException();
             ucException1.ShowMessage(exceptionStr);
             // The tip sits 10 px right of the field and 10 px above its bottom edge, overlapping
@@ -633,8 +620,8 @@ namespace CyriNex
             point.Y += conException.Height - 10;
             ucException1.Location = point;
             // Tag links the tip to its field so ConcealExceptionByConExc can remove just this one.
-            ucException1.Tag = (object) conException;
-            control4.Controls.Add((Control) ucException1);
+            ucException1.Tag = conException;
+            control.Controls.Add(ucException1);
             break;
           case "Form":
             Form form = (Form) obj;
@@ -643,8 +630,8 @@ namespace CyriNex
             point.X += 10;
             point.Y += conException.Height - 10;
             ucException2.Location = point;
-            ucException2.Tag = (object) conException;
-            form.Controls.Add((Control) ucException2);
+            ucException2.Tag = conException;
+            form.Controls.Add(ucException2);
             break;
           case "UserControl":
             UserControl userControl = (UserControl) obj;
@@ -653,8 +640,8 @@ namespace CyriNex
             point.X += 10;
             point.Y += conException.Height - 10;
             ucException3.Location = point;
-            ucException3.Tag = (object) conException;
-            userControl.Controls.Add((Control) ucException3);
+            ucException3.Tag = conException;
+            userControl.Controls.Add(ucException3);
             break;
         }
       }
@@ -678,8 +665,7 @@ namespace CyriNex
           for (int count = controls.Count; count > 0; --count)
           {
             Control control = controls[count - 1];
-            Type type = control.GetType();
-            if (type.Equals(typeof (UCException)))
+            if (control.GetType().Equals(typeof (UCException)))
               controls.Remove(control);
           }
         }
@@ -727,7 +713,7 @@ namespace CyriNex
           for (int index = 0; index < count; ++index)
           {
             Control control = form.Controls[index];
-            if (control.GetType().Equals(typeof (UCException)) && control.Tag.Equals((object) conException))
+            if (control.GetType().Equals(typeof (UCException)) && control.Tag.Equals(conException))
             {
               form.Controls.Remove(control);
               break;
@@ -741,7 +727,7 @@ namespace CyriNex
           for (int index = 0; index < count; ++index)
           {
             Control control = userControl.Controls[index];
-            if (control.GetType().Equals(typeof (UCException)) && control.Tag.Equals((object) conException))
+            if (control.GetType().Equals(typeof (UCException)) && control.Tag.Equals(conException))
             {
               userControl.Controls.Remove(control);
               break;
@@ -752,14 +738,14 @@ namespace CyriNex
         {
           if (!name.Equals("Control"))
             return;
-          Control control1 = (Control) obj;
-          int count = control1.Controls.Count;
+          Control owner = (Control) obj;
+          int count = owner.Controls.Count;
           for (int index = 0; index < count; ++index)
           {
-            Control control2 = control1.Controls[index];
-            if (control2.GetType().Equals(typeof (UCException)) && control2.Tag.Equals((object) conException))
+            Control control = owner.Controls[index];
+            if (control.GetType().Equals(typeof (UCException)) && control.Tag.Equals(conException))
             {
-              control1.Controls.Remove(control2);
+              owner.Controls.Remove(control);
               break;
             }
           }
@@ -774,7 +760,6 @@ namespace CyriNex
 
     public static DateTime OldDecodeTime(int t)
     {
-      DateTime now = DateTime.Now;
       try
       {
         // t is seconds since 2000-01-01 in a calendar of 31-day months and 12-month years. 90061
@@ -791,8 +776,7 @@ namespace CyriNex
         int year = totalMonths / 12 + 2000;
         // A day that does not exist, such as the 31st of a 30-day month, fails to convert, and the
         // catch returns the current time.
-        now = Convert.ToDateTime(year.ToString() + "-" + month.ToString() + "-" + day.ToString() + " " + hour.ToString() + ":" + minute.ToString() + ":" + second.ToString());
-        return now;
+        return Convert.ToDateTime(year.ToString() + "-" + month.ToString() + "-" + day.ToString() + " " + hour.ToString() + ":" + minute.ToString() + ":" + second.ToString());
       }
       catch (Exception ex)
       {
@@ -821,10 +805,10 @@ namespace CyriNex
       // read are dropped first, so only the window is searched. With a 10 s wait and a read at
       // 12:00:05, entries before 11:59:55 go. This needs m_Watchhouse set, and there is no catch
       // here.
-      StaticHelper.lstInCars.RemoveAll((Predicate<InOutCarMessageVO>) (v => v.recognitionTime < new DateTime(inCar.recognitionTime).AddSeconds((double) -StaticHelper.m_Watchhouse.m_NormalModelWaitTime).Ticks));
+      StaticHelper.lstInCars.RemoveAll(v => v.recognitionTime < new DateTime(inCar.recognitionTime).AddSeconds(-StaticHelper.m_Watchhouse.m_NormalModelWaitTime).Ticks);
       // A plate seen inside the window counts as a duplicate and is not added again, so the window
       // runs from its first kept read.
-      if (StaticHelper.lstInCars.Find((Predicate<InOutCarMessageVO>) (v => v.carNum == inCar.carNum)) != null)
+      if (StaticHelper.lstInCars.Find(v => v.carNum == inCar.carNum) != null)
         return true;
       StaticHelper.lstInCars.Add(inCar);
       return false;
@@ -833,8 +817,8 @@ namespace CyriNex
     public static bool RepetitiveOutCar(InOutCarMessageVO outCar)
     {
       // Same window rule as RepetitiveInCar, applied to the exit list.
-      StaticHelper.lstOutCars.RemoveAll((Predicate<InOutCarMessageVO>) (v => v.recognitionTime < new DateTime(outCar.recognitionTime).AddSeconds((double) -StaticHelper.m_Watchhouse.m_NormalModelWaitTime).Ticks));
-      if (StaticHelper.lstOutCars.Find((Predicate<InOutCarMessageVO>) (v => v.carNum == outCar.carNum)) != null)
+      StaticHelper.lstOutCars.RemoveAll(v => v.recognitionTime < new DateTime(outCar.recognitionTime).AddSeconds(-StaticHelper.m_Watchhouse.m_NormalModelWaitTime).Ticks);
+      if (StaticHelper.lstOutCars.Find(v => v.carNum == outCar.carNum) != null)
         return true;
       StaticHelper.lstOutCars.Add(outCar);
       return false;
