@@ -335,12 +335,12 @@ namespace CyriNex
             {
                 return null;
             }
-            string strPuserdata = Marshal.PtrToStringAnsi(pUserData);
-            foreach (LoginDeviceVO temp in StaticHelper.m_Devices)
+            string ip = Marshal.PtrToStringAnsi(pUserData);
+            foreach (LoginDeviceVO device in StaticHelper.m_Devices)
             {
-                if (strPuserdata.Equals(temp.m_Device.szIP))
+                if (ip.Equals(device.m_Device.szIP))
                 {
-                    return temp;
+                    return device;
                 }
             }
             return null;

@@ -63,7 +63,7 @@ namespace CyriNex
                             SerialStop(dev, 0);
                             VzClientSDK.VzLPRClient_CancelOfflineCheck(dev.m_dwLoginID);
                             VzClientSDK.VzLPRClient_Close(dev.m_dwLoginID);
-                            dev.m_dwLoginID = (int)0;
+                            dev.m_dwLoginID = 0;
                         }
 
                         dev.m_dwLoginID = VzClientSDK.VzLPRClient_Open(dev.m_Device.szIP, dev.m_Device.u16Port, dev.m_Device.szUser, dev.m_Device.szPwd);
@@ -203,15 +203,15 @@ namespace CyriNex
             // Real-time frames return 0 without any other effect.
             if (eResultType != VzClientSDK.VZ_LPRC_RESULT_TYPE.VZ_LPRC_RESULT_REALTIME)
             {
-                string strPuserdata = Marshal.PtrToStringAnsi(pUserData);//转换IP指针
+                string ip = Marshal.PtrToStringAnsi(pUserData);//转换IP指针
                 LoginDeviceVO dev = null;
                 if (StaticHelper.m_Devices != null)
                 {
-                    foreach (LoginDeviceVO temp in StaticHelper.m_Devices)
+                    foreach (LoginDeviceVO device in StaticHelper.m_Devices)
                     {
-                        if (strPuserdata.Equals(temp.m_Device.szIP))
+                        if (ip.Equals(device.m_Device.szIP))
                         {
-                            dev = temp;
+                            dev = device;
                             break;
                         }
                     }
@@ -227,7 +227,7 @@ namespace CyriNex
                     byte[] HwInfoData = new byte[800];
                     // Hardware info is read into an 800-byte buffer. Zero padding is stripped
                     // before the text is parsed as JSON.
-                    int HwInfores = VzClientSDK.VzLPRClient_GetHwInfoData((int)dev.m_dwLoginID, ref HwInfoData[0], HwInfoData.Length);
+                    VzClientSDK.VzLPRClient_GetHwInfoData(dev.m_dwLoginID, ref HwInfoData[0], HwInfoData.Length);
                     string hwInfoData = Encoding.UTF8.GetString(HwInfoData);
                     //删除未知字符
                     if (!string.IsNullOrEmpty(hwInfoData))
@@ -261,7 +261,7 @@ namespace CyriNex
                     if (isZtemp)
                     {
                         byte[] licensePlate_d = new byte[16];
-                        int res = VzClientSDK.VzLPRClient_AesCtrDecrypt(ref plateResult.license[0], 16, Decryptpassword, ref licensePlate_d[0], licensePlate_d.Length);
+                        VzClientSDK.VzLPRClient_AesCtrDecrypt(ref plateResult.license[0], 16, Decryptpassword, ref licensePlate_d[0], licensePlate_d.Length);
                         int nlength = 0;
                         //去掉字符中无用的字符
                         for (int i = 0; i < licensePlate_d.Length; i++)
@@ -318,8 +318,7 @@ namespace CyriNex
                             newInCar.recognitionTime = dt.Ticks;
                             // A read that counts as a repeat of a recent entry for this plate and
                             // device returns -1, and no entry event is raised.
-                            bool tIsIn = StaticHelper.RepetitiveInCar(newInCar);
-                            if (tIsIn)
+                            if (StaticHelper.RepetitiveInCar(newInCar))
                             {
                                 return -1;
                             }
@@ -354,8 +353,7 @@ namespace CyriNex
                             newOutCar.recognitionTime = dt.Ticks;
                             // A repeated exit read is dropped in the same way, with no event
                             // raised.
-                            bool tIsOut = StaticHelper.RepetitiveOutCar(newOutCar);
-                            if (tIsOut)
+                            if (StaticHelper.RepetitiveOutCar(newOutCar))
                             {
                                 return -1;
                             }
@@ -469,8 +467,6 @@ namespace CyriNex
         {
             try
             {
-                bool tisSettiing = false;
-
                 //设置系统时间
                 SetSysTime(dev);
 
@@ -500,9 +496,7 @@ namespace CyriNex
                 System.Threading.Thread.Sleep(200);
 
                 // A false result from GetSDKVer is only logged. The method still returns true.
-                tisSettiing = GetSDKVer(dev);
-
-                if (!tisSettiing)
+                if (!GetSDKVer(dev))
                 {
                     NoteOperation.WriteNote("异常", "时间同步：未更改", MethodBase.GetCurrentMethod().DeclaringType.Name, MethodBase.GetCurrentMethod().Name, NoteOperation.LineNum);
                 }
@@ -543,10 +537,7 @@ namespace CyriNex
         {
             object[] array = (object[])obj;
             //设置参数
-            LoginDeviceVO dev = (LoginDeviceVO)array[0] as LoginDeviceVO;
-            System.Threading.Thread td = (System.Threading.Thread)array[1] as System.Threading.Thread;
-
-            td = null;
+            LoginDeviceVO dev = (LoginDeviceVO)array[0];
             // dev.isUse works as a per-device busy marker shared by the time, in/out record and
             // charge threads, so only one of them talks to the camera at a time. This thread polls
             // every 100 ms until the marker is free.
@@ -617,14 +608,11 @@ namespace CyriNex
         {
             object[] array = (object[])obj;
             //设置参数
-            LoginDeviceVO dev = (LoginDeviceVO)array[0] as LoginDeviceVO;
-            System.Threading.Thread td = (System.Threading.Thread)array[1] as System.Threading.Thread;
-
-            td = null;
+            LoginDeviceVO dev = (LoginDeviceVO)array[0];
 
             // Records are requested starting from m_RecordNoteID. LogNum goes in as the largest
             // count wanted (10000) and comes back as the number the device reports.
-            int tCount = dev.m_RecordNoteID;
+            int offset = dev.m_RecordNoteID;
 
             while (StaticHelper.softRunState)
             {
@@ -643,7 +631,7 @@ namespace CyriNex
                 int LogNum = 10000; //最大缓存记录数量
 
                 //获取存储记录数
-                nRet = AlprSDK.AlprSDK_GetDeviceDataCount(dev.m_ControlHandle, DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_RECORD_INOUT_HISTORY, tCount, ref LogNum);
+                nRet = AlprSDK.AlprSDK_GetDeviceDataCount(dev.m_ControlHandle, DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_RECORD_INOUT_HISTORY, offset, ref LogNum);
                 // If the count request fails, the busy marker is released and the loop retries
                 // immediately, with no delay.
                 if (nRet < 0)
@@ -657,7 +645,7 @@ namespace CyriNex
                     // number the data call filled; a failed read is retried before anything is sent.
                     TRecordInOutLog[] Datas = new TRecordInOutLog[LogNum];
                     //获取记录数据
-                    nRet = AlprSDK.AlprSDK_GetDeviceData(dev.m_ControlHandle, DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_RECORD_INOUT_HISTORY, tCount, Datas, ref LogNum);
+                    nRet = AlprSDK.AlprSDK_GetDeviceData(dev.m_ControlHandle, DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_RECORD_INOUT_HISTORY, offset, Datas, ref LogNum);
                     if (nRet < 0)
                     {
                         dev.isUse = false;
@@ -783,14 +771,11 @@ namespace CyriNex
         {
             object[] array = (object[])obj;
             //设置参数
-            LoginDeviceVO dev = (LoginDeviceVO)array[0] as LoginDeviceVO;
-            System.Threading.Thread td = (System.Threading.Thread)array[1] as System.Threading.Thread;
-
-            td = null;
+            LoginDeviceVO dev = (LoginDeviceVO)array[0];
 
             // Charge records are requested starting from m_ChargeNoteID. LogNum is used in and out
             // the same way as for the in/out records.
-            int tCount = dev.m_ChargeNoteID;
+            int offset = dev.m_ChargeNoteID;
 
             while (StaticHelper.softRunState)
             {
@@ -809,7 +794,7 @@ namespace CyriNex
                 int LogNum = 10000; //最大缓存记录数量
 
                 //获取存储记录数
-                nRet = AlprSDK.AlprSDK_GetDeviceDataCount(dev.m_ControlHandle, DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_CHARGE_HISTORY, tCount, ref LogNum);
+                nRet = AlprSDK.AlprSDK_GetDeviceDataCount(dev.m_ControlHandle, DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_CHARGE_HISTORY, offset, ref LogNum);
                 if (nRet < 0)
                 {
                     dev.isUse = false;
@@ -819,7 +804,7 @@ namespace CyriNex
                 {
                     TChargeLog[] Datas = new TChargeLog[LogNum];
                     //获取记录数据
-                    nRet = AlprSDK.AlprSDK_GetDeviceData(dev.m_ControlHandle, DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_CHARGE_HISTORY, tCount, Datas, ref LogNum);
+                    nRet = AlprSDK.AlprSDK_GetDeviceData(dev.m_ControlHandle, DATA_TABLE_TYPE_E.DATA_TABLE_TYPE_CHARGE_HISTORY, offset, Datas, ref LogNum);
 
                     // As in the in/out upload, a failed data read is retried before anything is
                     // sent.

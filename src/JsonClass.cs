@@ -258,22 +258,22 @@ namespace CyriNex
                             // flag and max fee per day. Example: "3,15,1,0,50,1,2;" gives id 3, 15
                             // free minutes, flags 1 and 0, a daily max of 50 and rule IDs
                             // [1,2,0,…].
-                            string[] rules = dataBuf.Replace(";", "").Split(',');
+                            string[] fields = dataBuf.Replace(";", "").Split(',');
                             TempCarChargeRule rule = new TempCarChargeRule();
-                            rule.id = UInt32.Parse(rules[mCont++]);
-                            rule.FreeMinutes = UInt32.Parse(rules[mCont++]);
-                            rule.IncludeFreeMinFlag = Byte.Parse(rules[mCont++]);
-                            rule.CrosstimeSpitFlag = Byte.Parse(rules[mCont++]);
+                            rule.id = UInt32.Parse(fields[mCont++]);
+                            rule.FreeMinutes = UInt32.Parse(fields[mCont++]);
+                            rule.IncludeFreeMinFlag = Byte.Parse(fields[mCont++]);
+                            rule.CrosstimeSpitFlag = Byte.Parse(fields[mCont++]);
                             // float.Parse uses the current culture, so the decimal separator has
                             // to match the machine's settings.
-                            rule.MaxFeePerDay = float.Parse(rules[mCont++]);
+                            rule.MaxFeePerDay = float.Parse(fields[mCont++]);
                             // Holds at most 16 rule IDs. A 17th trailing field throws
                             // IndexOutOfRangeException. Slots that are not filled stay 0.
                             rule.GenChargeRuleIDs = new UInt32[16];
                             int rulecont = 0;
-                            while (mCont < rules.Length)
+                            while (mCont < fields.Length)
                             {
-                                rule.GenChargeRuleIDs[rulecont++] = UInt32.Parse(rules[mCont++]);
+                                rule.GenChargeRuleIDs[rulecont++] = UInt32.Parse(fields[mCont++]);
                             }
                             return rule;
                         }
@@ -286,22 +286,22 @@ namespace CyriNex
                             // and then splits the rules on ';'. A single-character dataBuf leaves
                             // one empty rule, and parsing it throws.
                             string[] rules = dataBuf.Substring(0, dataBuf.Length - 1).Split(';');
-                            GenChargeRule[] ruleg = new GenChargeRule[rules.Length];
-                            int nfe = 0;
-                            foreach (string rr in rules)
+                            GenChargeRule[] genRules = new GenChargeRule[rules.Length];
+                            int ruleIndex = 0;
+                            foreach (string ruleText in rules)
                             {
                                 int mCount = 0;
-                                string[] rulew = rr.Split(',');
+                                string[] fields = ruleText.Split(',');
 
-                                var ruleg1 = new GenChargeRule();
+                                var genRule = new GenChargeRule();
                                 // Each rule starts with its id and mode. The fields after these
                                 // depend on the mode.
-                                ruleg1.id = UInt32.Parse(rulew[mCount++]);
-                                ruleg1.eMode = UInt32.Parse(rulew[mCount++]);
+                                genRule.id = UInt32.Parse(fields[mCount++]);
+                                genRule.eMode = UInt32.Parse(fields[mCount++]);
 
                                 // A mode that is neither PAYPER nor CYCLE leaves the rule bytes
                                 // unset, but the rule is still added to the result.
-                                switch (ruleg1.eMode)
+                                switch (genRule.eMode)
                                 {
                                     case ChargeMode.PAYPER_MODE:
                                         {
@@ -309,16 +309,16 @@ namespace CyriNex
                                             // time, pay-per-view flag, unit minutes, unit charge
                                             // and max charge.
                                             TimezoneRule rule = new TimezoneRule();
-                                            rule.StartTime = UInt32.Parse(rulew[mCount++]);
-                                            rule.EndTime = UInt32.Parse(rulew[mCount++]);
-                                            rule.PayPerViewFlag = Byte.Parse(rulew[mCount++]);
-                                            rule.UnitTimeMin = UInt32.Parse(rulew[mCount++]);
-                                            rule.UnitTimeCharge = float.Parse(rulew[mCount++]);
-                                            rule.MaxCharge = float.Parse(rulew[mCount++]);
+                                            rule.StartTime = UInt32.Parse(fields[mCount++]);
+                                            rule.EndTime = UInt32.Parse(fields[mCount++]);
+                                            rule.PayPerViewFlag = Byte.Parse(fields[mCount++]);
+                                            rule.UnitTimeMin = UInt32.Parse(fields[mCount++]);
+                                            rule.UnitTimeCharge = float.Parse(fields[mCount++]);
+                                            rule.MaxCharge = float.Parse(fields[mCount++]);
                                             // The rule struct is stored as a 64-byte block in the
                                             // generic rule, which is the size GetStringData reads
                                             // back.
-                                            ruleg1.rule = ToolfunOperation.StructureToByteArray(rule, 64);
+                                            genRule.rule = ToolfunOperation.StructureToByteArray(rule, 64);
                                         }
                                         break;
                                     case ChargeMode.CYCLE_MODE:
@@ -326,19 +326,19 @@ namespace CyriNex
                                             // Period rule fields in order: minutes, pay-per-view
                                             // flag, unit minutes, unit charge and max charge.
                                             PeriodRule rule = new PeriodRule();
-                                            rule.Min = UInt32.Parse(rulew[mCount++]);
-                                            rule.PayPerViewFlag = Byte.Parse(rulew[mCount++]);
-                                            rule.UnitTimeMin = UInt32.Parse(rulew[mCount++]);
-                                            rule.UnitTimeCharge = float.Parse(rulew[mCount++]);
-                                            rule.MaxCharge = float.Parse(rulew[mCount++]);
-                                            ruleg1.rule = ToolfunOperation.StructureToByteArray(rule, 64);
+                                            rule.Min = UInt32.Parse(fields[mCount++]);
+                                            rule.PayPerViewFlag = Byte.Parse(fields[mCount++]);
+                                            rule.UnitTimeMin = UInt32.Parse(fields[mCount++]);
+                                            rule.UnitTimeCharge = float.Parse(fields[mCount++]);
+                                            rule.MaxCharge = float.Parse(fields[mCount++]);
+                                            genRule.rule = ToolfunOperation.StructureToByteArray(rule, 64);
                                         }
                                         break;
 
                                 }
-                                ruleg[nfe++] = ruleg1;
+                                genRules[ruleIndex++] = genRule;
                             }
-                            return ruleg;
+                            return genRules;
                         }
                     default:
                         return null;
