@@ -20,9 +20,9 @@ namespace CyriNex
         /// <summary>
         /// 用于调试数据用
         /// </summary>
-        public static void sdfsdf() { 
-            string a=File.ReadAllText(@"D:\test.data");
-            BaseReceiveJSon rec = JsonHelper.DeserializeJsonToObject<BaseReceiveJSon>(a);
+        public static void DebugReplayTestData() { 
+            string json=File.ReadAllText(@"D:\test.data");
+            BaseReceiveJSon rec = JsonHelper.DeserializeJsonToObject<BaseReceiveJSon>(json);
             DisposeResData(rec);
         }
 
@@ -1027,8 +1027,7 @@ namespace CyriNex
                         
                         // A null opType matches no case and the message is ignored. The empty
                         // string is the plain settings push, and "del" closes the client.
-                        string openType=receiveSettingMessage.opType;
-                        switch(openType)
+                        switch(receiveSettingMessage.opType)
                         {
                         case "edit":
                                 SetWatchhouseEdit_JSon(receiveSettingMessage,rec.msgId);
@@ -1060,8 +1059,7 @@ namespace CyriNex
                         break;
                     case "pavilioInfo":
                         ReceiveSettingManageJSon receiveSettingManage = FilesHelper.JsonHelper.DeserializeJsonToObject<ReceiveSettingManageJSon>(rec.data.ToString());
-                        string Type = receiveSettingManage.opType;
-                        switch (Type)
+                        switch (receiveSettingManage.opType)
                         {
                             case "edit":
                                 // Fields are set one by one. If an int.Parse fails, the earlier
@@ -1277,22 +1275,22 @@ namespace CyriNex
                         PartOutNote_JSon(partOutNote,rec.msgId);
                         break;
                     case "pagerOnSiteVehicle":
-                        PartInHeadNoteJSon PartInNote1 = new PartInHeadNoteJSon();
+                        PartInHeadNoteJSon partInPagingNote = new PartInHeadNoteJSon();
                         if (rec.data != null)
                         {
-                            PartInNote1 = FilesHelper.JsonHelper.DeserializeJsonToObject<PartInHeadNoteJSon>(rec.data.ToString());
+                            partInPagingNote = FilesHelper.JsonHelper.DeserializeJsonToObject<PartInHeadNoteJSon>(rec.data.ToString());
                         }
-                        PartInPagingNote_JSon(PartInNote1,rec.msgId);
+                        PartInPagingNote_JSon(partInPagingNote,rec.msgId);
                         break;
                     case "pagerCheckoutData":
-                        PartOutHeadNoteJSon PartOutNote1 = new PartOutHeadNoteJSon();
+                        PartOutHeadNoteJSon partOutPagingNote = new PartOutHeadNoteJSon();
                         if (rec.data != null)
                         {
                             string tmp = rec.data.ToString();
                             tmp = tmp.Replace("\"event\"", "\"_event\"");
-                            PartOutNote1 = FilesHelper.JsonHelper.DeserializeJsonToObject<PartOutHeadNoteJSon>(tmp);
+                            partOutPagingNote = FilesHelper.JsonHelper.DeserializeJsonToObject<PartOutHeadNoteJSon>(tmp);
                         }
-                        PartOutPagingNote_JSon(PartOutNote1,rec.msgId);
+                        PartOutPagingNote_JSon(partOutPagingNote,rec.msgId);
                         break;
                     case "voiceDisplay":
                         DownLoadInSoundViewInfoJSon downLoadInSoundViewInfo = FilesHelper.JsonHelper.DeserializeJsonToObject<DownLoadInSoundViewInfoJSon>(rec.data.ToString());
@@ -1326,9 +1324,9 @@ namespace CyriNex
                         break;
                     case "loginVerification":
                         // Only 1 means the shift login was verified.
-                        int recV = int.Parse(rec.ret);
+                        int verifyRet = int.Parse(rec.ret);
 
-                        if (recV == 1)
+                        if (verifyRet == 1)
                         {
                             StaticHelper.m_FrmMain.ucChangeManager.loginVerification();
                         }
@@ -1338,9 +1336,9 @@ namespace CyriNex
                         }
                         break;
                     case "csLogin":
-                        int recl = int.Parse(rec.ret);
+                        int loginRet = int.Parse(rec.ret);
                         WatchhouseLoginReturnJSon watchhouseLoginReturn = FilesHelper.JsonHelper.DeserializeJsonToObject<WatchhouseLoginReturnJSon>(rec.data.ToString());
-                        recLogin_JSon(recl, watchhouseLoginReturn,rec.msgId);
+                        recLogin_JSon(loginRet, watchhouseLoginReturn,rec.msgId);
                         break;
                     case "importPlateList":
                         BlackWhiltMonthPlateJSon importPlateList = FilesHelper.JsonHelper.DeserializeJsonToObject<BlackWhiltMonthPlateJSon>(rec.data.ToString());
@@ -1372,11 +1370,11 @@ namespace CyriNex
                         // The photo and its message are passed on with the full msgId, stamp
                         // included.
                         ImageInfoJSon ImageInfo = FilesHelper.JsonHelper.DeserializeJsonToObject<ImageInfoJSon>(rec.data.ToString());
-                        GetImageInfoJSon s = new GetImageInfoJSon();
-                        s.msgId = rec.msgId;
-                        s.imageBase64 = ImageInfo.photoData;
-                        s.msg = ImageInfo.photoDataMsg;
-                        GetImageInfo_JSon(s,rec.msgId);
+                        GetImageInfoJSon getImageInfo = new GetImageInfoJSon();
+                        getImageInfo.msgId = rec.msgId;
+                        getImageInfo.imageBase64 = ImageInfo.photoData;
+                        getImageInfo.msg = ImageInfo.photoDataMsg;
+                        GetImageInfo_JSon(getImageInfo,rec.msgId);
                         break;
                     case "entryAndExitDetails":
                         EntryAndExitDetailsJSon entryAndExitDetailsJSon = FilesHelper.JsonHelper.DeserializeJsonToObject<EntryAndExitDetailsJSon>(rec.data.ToString());
@@ -1384,8 +1382,8 @@ namespace CyriNex
                         break;
                     case "getOfflineParam":
                         // The payload is the device IP as text.
-                        string param1=rec.data.ToString();
-                        ReadOfflineParam_JSon(param1,rec.msgId);
+                        string offlineParamDevIP=rec.data.ToString();
+                        ReadOfflineParam_JSon(offlineParamDevIP,rec.msgId);
                         break;
                     case "getOfflinePlateList":
                         BlackWhiltMonthPlateSendJSon blackWhiltMonthPlate = FilesHelper.JsonHelper.DeserializeJsonToObject<BlackWhiltMonthPlateSendJSon>(rec.data.ToString());
@@ -1581,8 +1579,8 @@ namespace CyriNex
                                 // For CHARGE_RULE, GetDeviceData must return a TempCarChargeRule.
                                 // Any other type throws here, the catch logs it, and no reply is
                                 // sent.
-                                TempCarChargeRule stmpData1 = (TempCarChargeRule)tmpData1;
-                                data1.dataBuf = data1.GetStringData(stmpData1);
+                                TempCarChargeRule chargeRule = (TempCarChargeRule)tmpData1;
+                                data1.dataBuf = data1.GetStringData(chargeRule);
                             }
 
                             object tmpData2 = DeviceOperation.GetDeviceData(_LoginDevice, data2.type, deviceData.offset);
@@ -1594,8 +1592,8 @@ namespace CyriNex
                             {
                                 // For CHARGE_RULE_KIND, the result must be a GenChargeRule array,
                                 // with the same outcome on a mismatch.
-                                GenChargeRule[] stmpData2 = (GenChargeRule[])tmpData2;
-                                data2.dataBuf = data2.GetStringData(stmpData2);
+                                GenChargeRule[] genChargeRules = (GenChargeRule[])tmpData2;
+                                data2.dataBuf = data2.GetStringData(genChargeRules);
                             }
                             lists.Add(data1);
                             lists.Add(data2);
@@ -1658,12 +1656,12 @@ namespace CyriNex
         private static void SendDeviceFun(string deviceIP, string msgId)
         {
             LoginDeviceVO login = null;
-            foreach (LoginDeviceVO home in StaticHelper.m_Devices)
+            foreach (LoginDeviceVO dev in StaticHelper.m_Devices)
             {
 
-                if (deviceIP.Equals(home.m_Device.szIP))
+                if (deviceIP.Equals(dev.m_Device.szIP))
                 {
-                    login = home;
+                    login = dev;
                     break;
                 }
             }
@@ -1678,11 +1676,11 @@ namespace CyriNex
             {
                 // The function list is read into a fixed 256-byte buffer; a negative return marks
                 // failure.
-                byte[] mm = new byte[256];
-                int s = DeviceSDK.AlprSDK.AlprSDK_GetDeviceFunList(login.m_ControlHandle, mm, mm.Length);
-                if (s >= 0)
+                byte[] funListBuf = new byte[256];
+                int ret = DeviceSDK.AlprSDK.AlprSDK_GetDeviceFunList(login.m_ControlHandle, funListBuf, funListBuf.Length);
+                if (ret >= 0)
                 {
-                    login.FunList = mm;
+                    login.FunList = funListBuf;
                     // After a successful read, a reply goes out only if the device is online. An
                     // offline device gets no reply.
                     if (login.m_LineState)
@@ -1698,7 +1696,7 @@ namespace CyriNex
                 }
                 else
                 {
-                    fun.fun = System.Text.Encoding.Default.GetString(mm);
+                    fun.fun = System.Text.Encoding.Default.GetString(funListBuf);
                     deviceFunList_JSon(-1, fun,msgId);
                 }
             }
@@ -1712,12 +1710,12 @@ namespace CyriNex
         private static void SendDevVerInfo(string deviceIP, string msgID)
         { 
             LoginDeviceVO login = null;
-            foreach (LoginDeviceVO home in StaticHelper.m_Devices)
+            foreach (LoginDeviceVO dev in StaticHelper.m_Devices)
             {
 
-                if (deviceIP.Equals(home.m_Device.szIP))
+                if (deviceIP.Equals(dev.m_Device.szIP))
                 {
-                    login = home;
+                    login = dev;
                     break;
                 }
             }
@@ -1729,14 +1727,14 @@ namespace CyriNex
                 // A listed device that is offline gets no reply at all.
                 if (login.m_LineState)
                 {
-                    DeviceSDK.DEV_VER_INFO verr = new DeviceSDK.DEV_VER_INFO();
-                    int result = DeviceSDK.AlprSDK.AlprSDK_GetDevVerInfo(login.m_ControlHandle, ref verr);
+                    DeviceSDK.DEV_VER_INFO verInfo = new DeviceSDK.DEV_VER_INFO();
+                    int result = DeviceSDK.AlprSDK.AlprSDK_GetDevVerInfo(login.m_ControlHandle, ref verInfo);
                     // 0 is the success code here; the version strings are copied only then.
                     if (result == 0)
                     {
-                        results.devVerinfo.Algorithm_Ver = verr.Algorithm_Ver;
-                        results.devVerinfo.Firm_Ver = verr.Firm_Ver;
-                        results.devVerinfo.SDK_Ver = verr.SDK_Ver;
+                        results.devVerinfo.Algorithm_Ver = verInfo.Algorithm_Ver;
+                        results.devVerinfo.Firm_Ver = verInfo.Firm_Ver;
+                        results.devVerinfo.SDK_Ver = verInfo.SDK_Ver;
                         deviceVerInfo_JSon(0, results, msgID);
                     }
                     else
@@ -2477,12 +2475,12 @@ namespace CyriNex
                 if (StaticHelper.m_Devices != null)
                 {
                     LoginDeviceVO login = null;
-                    foreach (LoginDeviceVO home in StaticHelper.m_Devices)
+                    foreach (LoginDeviceVO dev in StaticHelper.m_Devices)
                     {
 
-                        if (home.m_Device.szIP.Equals(data.deviceIp))
+                        if (dev.m_Device.szIP.Equals(data.deviceIp))
                         {
-                            login = home;
+                            login = dev;
                             break;
                         }
                     }
@@ -2992,12 +2990,12 @@ namespace CyriNex
                 LoginDeviceVO loginDevice = null;
                 if (StaticHelper.m_Devices != null)
                 {
-                    foreach (LoginDeviceVO home in StaticHelper.m_Devices)
+                    foreach (LoginDeviceVO dev in StaticHelper.m_Devices)
                     {
 
-                        if (home.m_Device.szIP.Equals(downLoadInSoundViewInfo.devIP))
+                        if (dev.m_Device.szIP.Equals(downLoadInSoundViewInfo.devIP))
                         {
-                            loginDevice = home;
+                            loginDevice = dev;
                             break;
                         }
                     }
@@ -3036,11 +3034,11 @@ namespace CyriNex
                     case E_ScreenCommand.DefaultViewHeadMessage:
                         // content must be Base64. Invalid text throws FormatException and the
                         // catch logs it.
-                        byte[] res = System.Convert.FromBase64String(downLoadInSoundViewInfo.content.ToString());//Base64编码的字符集，
+                        byte[] headMessage = System.Convert.FromBase64String(downLoadInSoundViewInfo.content.ToString());//Base64编码的字符集，
                         // The device's LED interval cap is refreshed from m_Watchhouse before the
                         // header is sent, so m_Watchhouse must exist.
                         loginDevice.m_LedTimeIntervalMax = StaticHelper.m_Watchhouse.m_LedTimeInterval;
-                        DeviceOperation.DefaultViewHeadMessage(loginDevice, res);
+                        DeviceOperation.DefaultViewHeadMessage(loginDevice, headMessage);
                         break;
                     //控制一体机开始推送语音、屏显信息（完成一次停车流程发SUCCESS,一个车辆只走停车一次）
                     case E_ScreenCommand.SoundMessage:
@@ -3349,12 +3347,12 @@ namespace CyriNex
                 LoginDeviceVO loginDevice = null;
                 if (StaticHelper.m_Devices != null)
                 {
-                    foreach (LoginDeviceVO home in StaticHelper.m_Devices)
+                    foreach (LoginDeviceVO dev in StaticHelper.m_Devices)
                     {
 
-                        if (home.m_Device.szIP.Equals(downLoadInOpenDoorInfo.devIP))
+                        if (dev.m_Device.szIP.Equals(downLoadInOpenDoorInfo.devIP))
                         {
-                            loginDevice = home;
+                            loginDevice = dev;
                             break;
                         }
                     }
@@ -3366,7 +3364,7 @@ namespace CyriNex
                 }
 
                 // The gate result is not reported, and no reply is sent.
-                bool res = DeviceOperation.OpenDoorDevice(loginDevice);
+                DeviceOperation.OpenDoorDevice(loginDevice);
             }
             catch (Exception ex)
             {
