@@ -48,7 +48,7 @@ namespace CyriNex
                 if (this.OnMyStateChanged != null)
                 {
                     //Call any delegates assigned to the OnStateChanged event
-                    this.OnMyStateChanged(((System.Object)this), null);
+                    this.OnMyStateChanged(this, null);
                 }
             }
             catch (Exception ex)

@@ -126,27 +126,27 @@ namespace CyriNex
         {
             try
             {
-                bool isFocus = true;
+                bool isValid = true;
 
                 if ("".Equals(this.cmbLoginName.Text.Trim()))
                 {
                     StaticHelper.ShowException(this, cmbLoginName,StaticHelper.GetText("inportNotNull"));
-                    if (isFocus)
+                    if (isValid)
                     {
                         this.cmbLoginName.Focus();
                     }
-                    isFocus = false;
+                    isValid = false;
                 }
                 if ("".Equals(this.txtLoginPassword.Text.Trim()))
                 {
                     StaticHelper.ShowException(this, txtLoginPassword, StaticHelper.GetText("inportNotNull"));
-                    if (isFocus)
+                    if (isValid)
                     {
                         this.txtLoginPassword.Focus();
                     }
-                    isFocus = false;
+                    isValid = false;
                 }
-                return isFocus;
+                return isValid;
             }
             catch (Exception exc)
             {

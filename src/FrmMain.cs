@@ -224,11 +224,11 @@ namespace CyriNex
                 // Scales fonts by the ratio of the current width to StaticHelper.primevalWidth.
                 // For example, 1920 / 1280 = 1.5 turns 9 pt into 13.5 pt and the 30 pt clock into
                 // 45 pt.
-                float p1 = StaticHelper.m_FrmMain.Width * 1f / StaticHelper.primevalWidth;
-                this.lblWorkTimeInfo.Font = new Font("宋体", 9 * p1, FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-                this.lblManagerInfo.Font = new System.Drawing.Font("宋体", 9 * p1, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-                this.lblCurTimeInfo.Font = new System.Drawing.Font("宋体", 30 * p1, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
-                this.lblZhuyi.Font = new System.Drawing.Font("宋体", 12 * p1, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+                float fontScale = StaticHelper.m_FrmMain.Width * 1f / StaticHelper.primevalWidth;
+                this.lblWorkTimeInfo.Font = new Font("宋体", 9 * fontScale, FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+                this.lblManagerInfo.Font = new System.Drawing.Font("宋体", 9 * fontScale, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+                this.lblCurTimeInfo.Font = new System.Drawing.Font("宋体", 30 * fontScale, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+                this.lblZhuyi.Font = new System.Drawing.Font("宋体", 12 * fontScale, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
                 
             }
             catch (Exception ex)
@@ -369,7 +369,7 @@ namespace CyriNex
                                     break;
                             }
                             // The countdown is reset for every device that reaches zero, including
-                            // those that are neither e_In nor e_Out and therefore sent nothing.
+                            // those that are neither 进场 nor 出场 and therefore sent nothing.
                             devicelogin.m_LedTimeIntervalMax = StaticHelper.m_Watchhouse.m_LedTimeInterval;
                         }
                     }
@@ -465,19 +465,19 @@ namespace CyriNex
                     // The slide timer is stopped here and restarted only by LoadOnlyPage.
                     timer.Stop();
                     mY = 0;
-                    int Signs = 0;
+                    int removeIndex = 0;
                     for (int i = 0; i < pnlMain.Controls.Count; i++)
                     {
                         if (curControl == pnlMain.Controls[i])
                         {
-                            Signs++;
+                            removeIndex++;
                             break;
                         }
                         else
                         {
                             // The index stays fixed because RemoveAt shifts the next control down
-                            // into the same slot (see the existing note).
-                            pnlMain.Controls.RemoveAt(Signs);//当移除时不可i++要不然会少移格
+                            // into the same slot (see the note at the end of the next line).
+                            pnlMain.Controls.RemoveAt(removeIndex);//当移除时不可i++要不然会少移格
                         }
                     }
                 }

@@ -35,17 +35,17 @@ namespace CyriNex
                 // The loaded entries replace the list, not merge with it.
                 StaticHelper.lstInCars.Clear();
 
-                String[] strArr = IniFileHelper.INIGetAllSectionNames(StaticHelper.SoftPath + IniFile);
-                if (strArr != null)
+                String[] sections = IniFileHelper.INIGetAllSectionNames(StaticHelper.SoftPath + IniFile);
+                if (sections != null)
                 {
-                    foreach (String item in strArr)
+                    foreach (String section in sections)
                     {
                         Model.InOutCarMessageVO inCar = new Model.InOutCarMessageVO();
-                        inCar.carNum = IniFileHelper.IniReadValue(StaticHelper.SoftPath + IniFile, item, "CarName");//车牌
-                        inCar.devIP = IniFileHelper.IniReadValue(StaticHelper.SoftPath + IniFile, item, "DevIP");//设备IP
+                        inCar.carNum = IniFileHelper.IniReadValue(StaticHelper.SoftPath + IniFile, section, "CarName");//车牌
+                        inCar.devIP = IniFileHelper.IniReadValue(StaticHelper.SoftPath + IniFile, section, "DevIP");//设备IP
                         // The time is stored as ticks. An unparsable value jumps to the catch,
                         // leaving the list partly filled and the file undeleted.
-                        inCar.recognitionTime = long.Parse(IniFileHelper.IniReadValue(StaticHelper.SoftPath + IniFile, item, "RecognitionTime"));//识别时间
+                        inCar.recognitionTime = long.Parse(IniFileHelper.IniReadValue(StaticHelper.SoftPath + IniFile, section, "RecognitionTime"));//识别时间
 
                         StaticHelper.lstInCars.Add(inCar);
                     }

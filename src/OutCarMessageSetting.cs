@@ -27,17 +27,17 @@ namespace CyriNex
 
                 StaticHelper.lstOutCars.Clear();
 
-                string[] cars = IniFileHelper.INIGetAllSectionNames(StaticHelper.SoftPath + IniFile);
-                if (cars != null)
+                string[] sections = IniFileHelper.INIGetAllSectionNames(StaticHelper.SoftPath + IniFile);
+                if (sections != null)
                 {
-                    foreach (string car in cars)
+                    foreach (string section in sections)
                     {
-                        InOutCarMessageVO v = new InOutCarMessageVO();
-                        v.carNum = IniFileHelper.IniReadValue(StaticHelper.SoftPath + IniFile, car, "CarName");
-                        v.devIP = IniFileHelper.IniReadValue(StaticHelper.SoftPath + IniFile, car, "DevIP");
-                        v.recognitionTime = Int64.Parse(IniFileHelper.IniReadValue(StaticHelper.SoftPath + IniFile, car, "RecognitionTime"));
+                        InOutCarMessageVO outCar = new InOutCarMessageVO();
+                        outCar.carNum = IniFileHelper.IniReadValue(StaticHelper.SoftPath + IniFile, section, "CarName");
+                        outCar.devIP = IniFileHelper.IniReadValue(StaticHelper.SoftPath + IniFile, section, "DevIP");
+                        outCar.recognitionTime = Int64.Parse(IniFileHelper.IniReadValue(StaticHelper.SoftPath + IniFile, section, "RecognitionTime"));
 
-                        StaticHelper.lstOutCars.Add(v);
+                        StaticHelper.lstOutCars.Add(outCar);
                     }
                 }
                 System.IO.File.Delete(StaticHelper.SoftPath + IniFile);

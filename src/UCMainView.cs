@@ -1211,7 +1211,7 @@ namespace CyriNex
         private void cmbDiscount_SelectionChangeCommitted(object sender, EventArgs e)
         {
             int index = cmbDiscount.SelectedIndex - 1;
-            bool leaveTime = m_Ticket != null && m_LstShopDiscount.Exists(d => d.Value.discountId == m_Ticket.discountStrategyId && (int)d.Value.discountType == 2);
+            bool leaveTime = m_Ticket != null && m_LstShopDiscount.Exists(d => d.Value.discountId == m_Ticket.discountStrategyId && d.Value.discountType == E_DiscountType.E_DiscountTime);
             m_ShopDiscount = 0;
             m_Ticket = null;
             if (index >= 0 && index < m_LstShopDiscount.Count)
@@ -1224,7 +1224,7 @@ namespace CyriNex
                 m_Ticket.discountStrategyId = discount.discountId;
                 double value;
                 double.TryParse(discount.content, out value);
-                if ((int)discount.discountType == 2)
+                if (discount.discountType == E_DiscountType.E_DiscountTime)
                 {
                     SendFreeTime((int)value);
                     leaveTime = false;

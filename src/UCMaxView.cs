@@ -19,11 +19,6 @@ namespace CyriNex
         private double sumRatios_X = 1;
         private double sumRatios_Y = 1;
 
-        private bool isMouseDownLeft = false;
-        private int downLeft_X = 0;
-        private int downLeft_Y = 0;
-        private int moveLeft_X = 0;
-        private int moveLeft_Y = 0;
         private int location_X = 0;
         private int location_Y = 0;
 
@@ -37,18 +32,18 @@ namespace CyriNex
         /// <summary>
         /// 向pic主窗口插入视频
         /// </summary>
-        /// <param name="obj">传入缓存设备信息</param>
+        /// <param name="device">传入缓存设备信息</param>
         /// <returns></returns>
-        public bool InsertMax(object obj)
+        public bool InsertMax(object device)
         {
             try
             {
                 this.Size = StaticHelper.m_FrmMain.Size;
                 pnlMax_DoubleClick(null, null);
                 pnlMax.Image = global::CyriNex.Properties.Resources.waitting;
-                if (obj.GetType() == typeof(LoginDeviceVO))
+                if (device.GetType() == typeof(LoginDeviceVO))
                 {
-                    LoginDeviceVO ldv = (LoginDeviceVO)obj;
+                    LoginDeviceVO ldv = (LoginDeviceVO)device;
                     playHandel = DeviceOperation.LoginDeviceMax(ldv.m_Device.szDevUid, ldv.m_Device.szDevName, ldv.m_Device.szIP, ldv.m_Device.u16Port, ldv.m_Device.szUser, ldv.m_Device.szPwd, ldv.m_Device.lprDevType, ldv.m_Device.szDevUid, ldv.m_Device.uUseP2PConn, pnlMax.Handle);
                     pnlMax.Image = null;
                 }
@@ -310,14 +305,14 @@ namespace CyriNex
                     return;
                 }
 
-                int oldWC_X = pnlMax.Width;
-                int oldHC_Y = pnlMax.Height;
+                int oldWidth = pnlMax.Width;
+                int oldHeight = pnlMax.Height;
 
-                double newRWC_X = Convert.ToDouble(this.Width) / (Math.Abs(downRight_X - moveRight_X));
-                double sumRatio_X = sumRatios_X * newRWC_X;
+                double curRatio_X = Convert.ToDouble(this.Width) / (Math.Abs(downRight_X - moveRight_X));
+                double sumRatio_X = sumRatios_X * curRatio_X;
                 if (sumRatio_X > maxRatio)
                 {
-                    newRWC_X = maxRatio / sumRatios_X;
+                    curRatio_X = maxRatio / sumRatios_X;
                     sumRatios_X = maxRatio;
                 }
                 else
@@ -325,11 +320,11 @@ namespace CyriNex
                     sumRatios_X = sumRatio_X;
                 }
 
-                double newRHC_Y = Convert.ToDouble(this.Height) / Math.Abs(downRight_Y - moveRight_Y);
-                double sumRatio_Y = sumRatios_Y * newRHC_Y;
+                double curRatio_Y = Convert.ToDouble(this.Height) / Math.Abs(downRight_Y - moveRight_Y);
+                double sumRatio_Y = sumRatios_Y * curRatio_Y;
                 if (sumRatio_Y > maxRatio)
                 {
-                    newRHC_Y = maxRatio / sumRatios_Y;
+                    curRatio_Y = maxRatio / sumRatios_Y;
                     sumRatios_Y = maxRatio;
                 }
                 else
@@ -340,10 +335,10 @@ namespace CyriNex
                 int newDownPoint_X = downRight_X > moveRight_X ? moveRight_X : downRight_X;
                 int newDownPoint_Y = downRight_Y > moveRight_Y ? moveRight_Y : downRight_Y;
 
-                pnlMax.Size = new Size(Convert.ToInt32(oldWC_X * newRWC_X), Convert.ToInt32(oldHC_Y * newRHC_Y));
+                pnlMax.Size = new Size(Convert.ToInt32(oldWidth * curRatio_X), Convert.ToInt32(oldHeight * curRatio_Y));
 
-                int point_X = -Convert.ToInt32(Math.Abs(newDownPoint_X * newRWC_X));
-                int point_Y = -Convert.ToInt32(Math.Abs(newDownPoint_Y * newRHC_Y));
+                int point_X = -Convert.ToInt32(Math.Abs(newDownPoint_X * curRatio_X));
+                int point_Y = -Convert.ToInt32(Math.Abs(newDownPoint_Y * curRatio_Y));
 
                 if (point_X > 0)
                 {
@@ -443,38 +438,38 @@ namespace CyriNex
         {
             try
             {
-                double newRWC_X = Convert.ToDouble(this.Width) / (Math.Abs(downRight_X - moveRight_X));
-                double old_XRatio = sumRatios_X;
-                double sumRatio_X = sumRatios_X * newRWC_X;
+                double curRatio_X = Convert.ToDouble(this.Width) / (Math.Abs(downRight_X - moveRight_X));
+                double allRatio_X = sumRatios_X;
+                double sumRatio_X = sumRatios_X * curRatio_X;
                 if (sumRatio_X > maxRatio)
                 {
-                    newRWC_X = maxRatio / sumRatios_X;
-                    old_XRatio = maxRatio;
+                    curRatio_X = maxRatio / sumRatios_X;
+                    allRatio_X = maxRatio;
                 }
                 else
                 {
-                    old_XRatio = sumRatio_X;
+                    allRatio_X = sumRatio_X;
                 }
 
-                double newRHC_Y = Convert.ToDouble(this.Height) / Math.Abs(downRight_Y - moveRight_Y);
-                double old_YRatio = sumRatios_Y;
-                double sumRatio_Y = sumRatios_Y * newRHC_Y;
+                double curRatio_Y = Convert.ToDouble(this.Height) / Math.Abs(downRight_Y - moveRight_Y);
+                double allRatio_Y = sumRatios_Y;
+                double sumRatio_Y = sumRatios_Y * curRatio_Y;
                 if (sumRatio_Y > maxRatio)
                 {
-                    newRHC_Y = maxRatio / sumRatios_Y;
-                    old_YRatio = maxRatio;
+                    curRatio_Y = maxRatio / sumRatios_Y;
+                    allRatio_Y = maxRatio;
                 }
                 else
                 {
-                    old_YRatio = sumRatio_Y;
+                    allRatio_Y = sumRatio_Y;
                 }
                 Font font = new Font("宋体", 12);
                 Brush brush = Brushes.White;
                 StringBuilder sb = new StringBuilder();
-                sb.Append(string.Format(StaticHelper.GetText("cur_X_Ratio"), newRWC_X.ToString("0.00")));
-                sb.Append(string.Format("\r\n" + StaticHelper.GetText("all_X_Ratio"), old_XRatio.ToString("0.00")));
-                sb.Append(string.Format("\r\n" + StaticHelper.GetText("cur_Y_Ratio"), newRHC_Y.ToString("0.00")));
-                sb.Append(string.Format("\r\n" + StaticHelper.GetText("all_Y_Ratio"), old_YRatio.ToString("0.00")));
+                sb.Append(string.Format(StaticHelper.GetText("cur_X_Ratio"), curRatio_X.ToString("0.00")));
+                sb.Append(string.Format("\r\n" + StaticHelper.GetText("all_X_Ratio"), allRatio_X.ToString("0.00")));
+                sb.Append(string.Format("\r\n" + StaticHelper.GetText("cur_Y_Ratio"), curRatio_Y.ToString("0.00")));
+                sb.Append(string.Format("\r\n" + StaticHelper.GetText("all_Y_Ratio"), allRatio_Y.ToString("0.00")));
                 myg.DrawString(sb.ToString(), font, brush, this.moveRight_X, this.moveRight_Y);
 
             }

@@ -35,9 +35,9 @@ namespace CyriNex
             this.lstObj = lstObj;
             // Rows that fit after reserving two row heights. With a row height of 20 and a list
             // 500 high: (500 - 40) / 20 = 23 rows, which rounds down to 20 per page.
-            int autoHeight = (lv.Height - StaticHelper.itemHeigth * 2) / StaticHelper.itemHeigth;
-            everyNum = (autoHeight / 5) * 5;//显示的条数，5的倍数
-            // Height is never negative, so autoHeight is at least -2 and the rounding gives 0
+            int rowNum = (lv.Height - StaticHelper.itemHeigth * 2) / StaticHelper.itemHeigth;
+            everyNum = (rowNum / 5) * 5;//显示的条数，5的倍数
+            // Height is never negative, so rowNum is at least -2 and the rounding gives 0
             // here, never a negative page size. Short lists get pages of five.
             if (everyNum == 0) { everyNum = 5; }
 
@@ -59,9 +59,9 @@ namespace CyriNex
 
             // Each column's Tag must hold the name of a property on the row objects. A column
             // without a Tag throws here, before any row is shown.
-            Int32 tag = lv.Columns.Count;
-            this.columns = new String[tag];
-            for (Int32 i = 0; i < tag; i++)
+            Int32 columnsCount = lv.Columns.Count;
+            this.columns = new String[columnsCount];
+            for (Int32 i = 0; i < columnsCount; i++)
             {
                 this.columns[i] = lv.Columns[i].Tag.ToString();
             }

@@ -131,13 +131,13 @@ namespace CyriNex
                 }
             }
             #endregion
-            // currEnd is the count on this page, not an index. Example: page index 2, 20 per page
+            // currCount is the number of rows on this page. Example: page index 2, 20 per page
             // and 45 records give start 40 and count 5, shown as 41~45/45.
             int currStart = this.indexPage * this.everyNum;
-            int currEnd = currStart + this.everyNum > this.sumDataNum ? this.sumDataNum - currStart : this.everyNum;
+            int currCount = currStart + this.everyNum > this.sumDataNum ? this.sumDataNum - currStart : this.everyNum;
             this.lblEveryPageNum.Text = string.Format(StaticHelper.GetText("everyPageDatas"), this.everyNum);
             this.lblPageMessage.Text = string.Format(StaticHelper.GetText("currPage"), this.indexPage + 1, this.sumPage);
-            this.lblDataMessage.Text = string.Format(StaticHelper.GetText("sumPageDatas"), this.sumDataNum == 0 ? 0 : currStart + 1, currStart + currEnd, this.sumDataNum);
+            this.lblDataMessage.Text = string.Format(StaticHelper.GetText("sumPageDatas"), this.sumDataNum == 0 ? 0 : currStart + 1, currStart + currCount, this.sumDataNum);
             this.lv.Items.Clear();
             ListViewItem[] lvItems = new ListViewItem[lstViewData.Count];
             for (int i = 0; i < lstViewData.Count; i++)

@@ -171,8 +171,7 @@ namespace CyriNex
                     return state;
                 }
 
-                char[] newChar = newPassword.ToCharArray();
-                foreach (char c in newChar)
+                foreach (char c in newPassword)
                 {
                     if (verificationChar.IndexOf(c) == -1)
                     {
@@ -185,8 +184,7 @@ namespace CyriNex
                         break;
                     }
                 }
-                char[] sureChar = surePassword.ToCharArray();
-                foreach (char c in sureChar)
+                foreach (char c in surePassword)
                 {
                     if (verificationChar.IndexOf(c) == -1)
                     {
@@ -272,10 +270,10 @@ namespace CyriNex
                 StaticHelper.ConcealException(this);
                 if (PasswordVerity())
                 {
-                    EditPasswordJSon task = new EditPasswordJSon();
-                    task.dutyId = StaticHelper.m_Manager.m_ID;
-                    task.passWrod = txtNewPassword.Text.Trim();
-                    AllWebSocketFunctions.sendPasswordEdit_JSon(task, MethodInfo.GetCurrentMethod().DeclaringType.Name);//发送上传事件
+                    EditPasswordJSon data = new EditPasswordJSon();
+                    data.dutyId = StaticHelper.m_Manager.m_ID;
+                    data.passWrod = txtNewPassword.Text.Trim();
+                    AllWebSocketFunctions.sendPasswordEdit_JSon(data, MethodInfo.GetCurrentMethod().DeclaringType.Name);//发送上传事件
                     StaticHelper.ConcealException(this);
                     timer1.Start();
                 }

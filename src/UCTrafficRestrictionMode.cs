@@ -63,7 +63,7 @@ namespace CyriNex
                 List<string> channelIds = new List<string>();
                 foreach (LoginDeviceVO device in StaticHelper.m_Devices)
                 {
-                    string channelId = Convert.ToString(device.m_Cannel.m_ChannelID);
+                    string channelId = device.m_Cannel.m_ChannelID;
                     // 一个车道可有多台相机，只列一次
                     if (device.e_InOrOut != E_InOrOut.进场 || channelIds.Contains(channelId))
                         continue;
@@ -114,7 +114,7 @@ namespace CyriNex
                 //本地车道限行状态同步
                 foreach (LoginDeviceVO device in StaticHelper.m_Devices)
                 {
-                    string channelId = Convert.ToString(device.m_Cannel.m_ChannelID);
+                    string channelId = device.m_Cannel.m_ChannelID;
                     if (channelIds.Contains(channelId))
                         device.m_Cannel.m_LimitInMode = limitIds.Contains(channelId) ? 1 : 0;
                 }
