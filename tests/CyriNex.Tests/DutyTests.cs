@@ -47,6 +47,33 @@ namespace CyriNex.Tests
             });
         }
 
+        /// <summary>
+        /// Fills the pager's list past one page (cars entered as plate(i)), turns to page two and checks
+        /// that the platform was asked for it and that its rows are new; returns the page size.
+        /// </summary>
+        public static int TurnToPageTwo(string button, UCPaginationPaging pager, ListView lv, Func<int, string> plate)
+        {
+            Menu(button);
+            Booth.Until(() => Plates(lv).Length > 0);
+            int size = Booth.Ui(() => pager.EveryNum);
+            int total = Booth.Ui(() => Booth.Field<int>(pager, "sumDataNum"));
+            for (int i = total; i <= size; i++) Enter(plate(i));
+            Menu(button);
+            Booth.Until(() => Booth.Ui(() => Booth.Field<int>(pager, "sumDataNum")) > size);
+            string[] first = Plates(lv);
+
+            int from = Booth.ServerLineCount;
+            Booth.Ui(() => Booth.Call(pager, "pnlNextPage_Click", pager, EventArgs.Empty));
+
+            Booth.Until(() => Booth.ServerSaidSince(from, "\"page\":1,"));
+            Assert.True(Booth.ServerSaidSince(from, "\"funcId\":\"getPagerOnSiteVehicle\""));
+            Booth.Until(() => Booth.Ui(() => Booth.Field<Label>(pager, "lblPageMessage").Text) == string.Format(StaticHelper.GetText("currPage"), 2, Booth.Field<int>(pager, "sumPage")));
+            string[] second = Plates(lv);
+            Assert.NotEmpty(second);
+            Assert.Empty(second.Intersect(first));
+            return size;
+        }
+
         public static string[] Plates(ListView lv)
         {
             return Booth.Ui(() => lv.Items.Cast<ListViewItem>().Select(i => i.SubItems[0].Text).ToArray());
@@ -91,25 +118,7 @@ namespace CyriNex.Tests
         {
             Booth.LoggedIn();
             UCPaginationPaging pager = Booth.Field<UCPaginationPaging>(Page, "ucInPaging");
-            ListView lvIn = Booth.Field<ListView>(Page, "lvIn");
-            Cars.Menu("btnFeeChargeManage");
-            Booth.Until(() => Cars.Plates(lvIn).Length > 0);
-            int size = Booth.Ui(() => pager.EveryNum);
-            int total = Booth.Ui(() => Booth.Field<int>(pager, "sumDataNum"));
-            for (int i = total; i <= size; i++) Cars.Enter("京N1" + (100 + i).ToString("D4"));
-            Cars.Menu("btnFeeChargeManage");
-            Booth.Until(() => Booth.Ui(() => Booth.Field<int>(pager, "sumDataNum")) > size);
-            string[] first = Cars.Plates(lvIn);
-
-            int from = Booth.ServerLineCount;
-            Booth.Ui(() => Booth.Call(pager, "pnlNextPage_Click", pager, EventArgs.Empty));
-
-            Booth.Until(() => Booth.ServerSaidSince(from, "\"page\":1"));
-            Assert.True(Booth.ServerSaidSince(from, "getPagerOnSiteVehicle"));
-            Booth.Until(() => Text(pager, "lblPageMessage") == string.Format(StaticHelper.GetText("currPage"), 2, Booth.Field<int>(pager, "sumPage")));
-            string[] second = Cars.Plates(lvIn);
-            Assert.NotEmpty(second);
-            Assert.Empty(second.Intersect(first));
+            Cars.TurnToPageTwo("btnFeeChargeManage", pager, Booth.Field<ListView>(Page, "lvIn"), i => "京N1" + (100 + i).ToString("D4"));
         }
 
         [Fact]

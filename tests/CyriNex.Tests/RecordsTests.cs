@@ -66,24 +66,7 @@ namespace CyriNex.Tests
         {
             Booth.LoggedIn();
             UCPaginationPaging pager = Booth.Field<UCPaginationPaging>(Page, "ucPaging");
-            Cars.Menu("btnInOutNote");
-            Booth.Until(() => Cars.Plates(List).Length > 0);
-            int size = Booth.Ui(() => pager.EveryNum);
-            int total = Booth.Ui(() => Booth.Field<int>(pager, "sumDataNum"));
-            for (int i = total; i <= size; i++) Cars.Enter("京N3" + i.ToString("D4"));
-            Cars.Menu("btnInOutNote");
-            Booth.Until(() => Booth.Ui(() => Booth.Field<int>(pager, "sumDataNum")) > size);
-            string[] first = Cars.Plates(List);
-
-            int from = Booth.ServerLineCount;
-            Booth.Ui(() => Booth.Call(pager, "pnlNextPage_Click", pager, EventArgs.Empty));
-
-            Booth.Until(() => Booth.ServerSaidSince(from, "\"page\":1,"));
-            Assert.True(Booth.ServerSaidSince(from, "\"funcId\":\"getPagerOnSiteVehicle\""));
-            Booth.Until(() => Booth.Ui(() => Booth.Field<Label>(pager, "lblPageMessage").Text) == string.Format(StaticHelper.GetText("currPage"), 2, Booth.Field<int>(pager, "sumPage")));
-            string[] second = Cars.Plates(List);
-            Assert.NotEmpty(second);
-            Assert.Empty(second.Intersect(first));
+            int size = Cars.TurnToPageTwo("btnInOutNote", pager, List, i => "京N3" + i.ToString("D4"));
 
             // A page whose record has a field the platform left null still shows its rows.
             BaseReceiveJSon page = FilesHelper.JsonHelper.DeserializeJsonToObject<BaseReceiveJSon>("{\"funcId\":\"pagerOnSiteVehicle\",\"ret\":\"1\",\"msgId\":\"UCInOutNoteManage_1\","
